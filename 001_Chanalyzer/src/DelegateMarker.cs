@@ -1,0 +1,7 @@
+namespace Chanalyzer
+{
+	/// <summary>
+	/// Raised without arguments when markers change.
+	/// </summary>
+	public delegate void MarkerDelegate();
+}

@@ -1,0 +1,9 @@
+namespace PriveNex
+{
+    /// <summary>
+    /// PriveNex Core
+    /// </summary>
+    public class NamespaceDoc
+    {
+    }
+}
