@@ -12,6 +12,13 @@ namespace RalnoVan.Core.IO
         Stream _stream;
         bool _closed;
 
+        /// <summary>
+        /// Opens a recording that already exists on disk.
+        /// </summary>
+        public DataFile(string fullName) : this(fullName, FileType.Recording)
+        {
+        }
+
         public DataFile(string fullName, FileType type)
         {
             _fileInfo = new FileInfo(fullName);

@@ -1,5 +1,6 @@
 using System;
 using RalnoVan.Core;
+using RalnoVan.Utils;
 
 namespace RalnoVan.Core.IO
 {
@@ -630,7 +631,7 @@ namespace RalnoVan.Core.IO
                 SweepData prevCurrent = _head.Current;
                 if (_head.MovePrev())
                 {
-                    OnHeadDataRemoved(prevCurrent, _head.Current);
+                    OnHeadDataRemoved(_head.Current, prevCurrent);
                     result = true;
                 }
             }
