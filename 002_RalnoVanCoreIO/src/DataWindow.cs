@@ -431,13 +431,13 @@ namespace RalnoVan.Core.IO
 
             if (!_lockedTimeSpan)
             {
-                // don't move the tail back past the head
+                // the tail stays; don't move the head back past it
                 if (min < _tailTime)
                 {
                     min = _tailTime;
                     actualTimeToSub = _headTime.Subtract(min);
                 }
-                headDone = true;
+                tailDone = true;
             }
             else
             {
