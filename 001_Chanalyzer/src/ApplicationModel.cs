@@ -203,6 +203,9 @@ namespace Chanalyzer
 						case 4:
 							this._hardwareVersion = HardwareVersion.WI_SPY_2400;
 							break;
+						default:
+							this._hardwareVersion = (HardwareVersion)hardware;
+							break;
 					}
 
 					// Retrieve the frequency offset, resolution, and total frequency points.
@@ -244,7 +247,7 @@ namespace Chanalyzer
 					this.spectralList = new List<SpectralLine>();
 
 					// Setup the time control - because we can't use our internal functions yet (we're in the constructor), we'll read it manually.
-					if (this._fileType == FileType.Spectrum_File)
+					if (this._fileType == FileType.Recording)
 					{
 						// File starts where it says it does.
 						this._file.Position = FileHeaderLength;
@@ -469,7 +472,7 @@ namespace Chanalyzer
 		{
 			get
 			{
-				if (this._fileType == FileType.Spectrum_File)
+				if (this._fileType == FileType.Recording)
 				{
 					return this.TimeControl.fileHeadTime;
 				}
@@ -676,8 +679,8 @@ namespace Chanalyzer
 		{
 			get
 			{
-				return ((this._fileType == FileType.Recorded ||
-						this._fileType == FileType.Recording) &&
+				return ((this._fileType == FileType.Device ||
+						this._fileType == FileType.Network) &&
 					this.TotalTime > Properties.Settings.Default.MinTimeSpanToSave);
 			}
 		}
@@ -686,7 +689,7 @@ namespace Chanalyzer
 		{
 			get
 			{
-				if (this._fileType == FileType.Spectrum_File)
+				if (this._fileType == FileType.Recording)
 				{
 					return this._startingNotePosition;
 				}
@@ -702,7 +705,7 @@ namespace Chanalyzer
 			{
 				success = false;
 				IFile file = Singleton<FileManager>.Instance.FindFile(this._fileName);
-				if (file != null && file.FileType == FileType.Spectrum_File)
+				if (file != null && file.FileType == FileType.Recording)
 				{
 					try
 					{
@@ -1090,7 +1093,7 @@ namespace Chanalyzer
 
 			this._segmentFileHeadTime = this.TimeControl.viewHeadTime;
 			this.TimeControl.fileTailTime = this.TimeControl.viewHeadTime;
-			if (this._fileType != FileType.Spectrum_File)
+			if (this._fileType != FileType.Recording)
 			{
 				// This will be incorrect if we don't read the end-time from the file and update it.
 				this.TimeControl.fileHeadTime = this.TimeControl.viewHeadTime;
@@ -1103,7 +1106,7 @@ namespace Chanalyzer
 			this._segmentRealStartTime = DateTime.Now;
 
 			// We'll need to remember this for live files - gives us a reference point of the delta between real time and computer time.
-			if (this._fileType != FileType.Spectrum_File)
+			if (this._fileType != FileType.Recording)
 			{
 				// Offset between the recording clock and the local clock, taken at first read;
 				// adding it to DateTime.Now estimates the current recorded time on a live file.
@@ -1114,7 +1117,7 @@ namespace Chanalyzer
 			this._headSpectralLine = new SpectralLine(this.TimeControl.viewTailTime, this._freqPts);
 			this._tailSpectralLine = new SpectralLine(this.TimeControl.viewTailTime, this._freqPts);
 
-			if (this._fileType != FileType.Spectrum_File)
+			if (this._fileType != FileType.Recording)
 			{
 				this._liveHead = true;
 			}
@@ -1156,7 +1159,7 @@ namespace Chanalyzer
 
 					// A jump within 1 s of the live file's end while playing forward resumes live
 					// tracking at normal speed.
-					if (this._fileType != FileType.Spectrum_File && viewHeadEnd > this.TimeControl.fileHeadTime - LiveHeadMaxGapTimeSpan && this._currentSpeed >= Speed.Play)
+					if (this._fileType != FileType.Recording && viewHeadEnd > this.TimeControl.fileHeadTime - LiveHeadMaxGapTimeSpan && this._currentSpeed >= Speed.Play)
 					{
 						// Time change puts viewer at head - we are live and in sync again.
 						this._liveHead = true;
@@ -1226,7 +1229,7 @@ namespace Chanalyzer
 				// sweep by a fractional amount, which will perfect.
 				try
 				{
-					if (this._fileType != FileType.Spectrum_File)
+					if (this._fileType != FileType.Recording)
 					{
 						// Align to the start of the newest complete sweep: the remainder of
 						// (Length - header) over the sweep size is a partly written sweep. Example
@@ -1362,7 +1365,7 @@ namespace Chanalyzer
 
 					this.OnViewTimesChanged();
 				}
-				else if (this._fileType != FileType.Spectrum_File)
+				else if (this._fileType != FileType.Recording)
 				{
 					// File Times changed and not view times.
 					this.OnFileTimesChanged();
@@ -1371,7 +1374,7 @@ namespace Chanalyzer
 				// Adjust the play speed if we are at the end for a live file.
 				if (this._isAtEnd)
 				{
-					if (this._fileType == FileType.Spectrum_File)
+					if (this._fileType == FileType.Recording)
 					{
 						if (this._currentSpeed != Speed.Pause && this._currentSpeed != Speed.Rewind2)
 						{
@@ -1389,7 +1392,7 @@ namespace Chanalyzer
 				}
 
 				// Take our pause off if we are at an edge on a live file in a pseudo pause and need to read data again.
-				if (this.PlaySpeed == Speed.Pause && this._fileType != FileType.Spectrum_File)
+				if (this.PlaySpeed == Speed.Pause && this._fileType != FileType.Recording)
 				{
 					// Live files in pause clear the end flag so reading resumes once the file
 					// grows.

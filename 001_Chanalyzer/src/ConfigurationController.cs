@@ -4,20 +4,6 @@ using RalnoVan.WiSpy;
 namespace Chanalyzer
 {
     /// <summary>
-    /// The interface for a controller taht works with a SweepSettings class and updates an IConfigurationView.
-    /// </summary>
-    public interface IConfigurationController
-    {
-        ISweepSettings Settings { get; set; }
-        void SetCenter(float center, float span);
-        void SetStart(float start);
-        void SetStop(float stop);
-        void SetStep(float stepSize);
-        void IncrementStep();
-        void DecrementStep();
-        void SetFilterBandwidth(int filterIndex);
-    }
-    /// <summary>
     /// This class implements the Controller part of the Model View Controller architecture.
     /// It keeps track of the state of the ISweepSettings class and updates it.  When the ISweepSettings
     /// change, it then updates the View.

@@ -9,57 +9,12 @@ using System.Drawing;
 using DevComponents.DotNetBar;
 
 using RalnoVan.WiSpy;
-using RalnoVan.WiSpy.Utility;
 using RalnoVan.Utils;
 
 namespace Chanalyzer
 {
 	public partial class DataViewer : UserControl, IConfigurationView
 	{
-		#region Private Fields
-
-		// File Properties
-		/// <summary>
-		/// Used to hold the List of WiFiChannelInfo objects. This List provides the
-		/// definitions of the WiFi Channels for each of the different regions.
-		/// </summary>
-		private List<WiFiChannelInfo> _wifiChannels;
-
-		/// <summary>
-		/// Used to hold the current WiFi Region.
-		/// </summary>
-		private WiFiChannelInfo.Regions _wifiRegion;
-
-		private ApplicationModel _data = null;
-		/// <summary>
-		/// This is the fully qualified name of the template data file that was used to initialize
-		/// the display.  If the view was initialized with live data, this attribute
-		/// remains null.
-		/// </summary>
-		private string _recordingFullName = null;
-
-		/// <summary>
-		/// Used to determine which view is shown in the inspector panel on the right,
-		/// i.e. the panel showing spectral, planar, or topo information.
-		/// </summary>
-		private InspectorViews _inspectorView;
-
-		private DeviceSignature _selectedSignature;
-
-		private int _inspectorSweep;
-		private int _inspectorPoint;
-		private int _inspectorRssi;
-
-		/// <summary>
-		/// channel the user's mouse is currently hovering over, used to draw associated info box
-		/// </summary>
-		private int _channelHovered;
-
-		private bool _closing;
-
-		#endregion
-
-
 		#region Properties
 
 		/// <summary>
@@ -756,9 +711,9 @@ namespace Chanalyzer
 			{
 				UpdateMarkerGrid();
 			}
-			if (UpdateDisplayOptions != null)
+			if (DisplayOptionsChanged != null)
 			{
-                UpdateDisplayOptions();
+                DisplayOptionsChanged();
 			}
 		}
 
@@ -1047,6 +1002,5 @@ namespace Chanalyzer
 		#endregion
 
 		#endregion
-		public event UpdateDisplayOptionsDelegate UpdateDisplayOptions;
 	}
 }

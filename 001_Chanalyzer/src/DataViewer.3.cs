@@ -4,13 +4,10 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Threading;
 using System.Windows.Forms;
-using RalnoVan.WiSpy.Analysis;
-using RalnoVan.WiFi;
 using Chanalyzer.Properties;
 using System.IO;
 using DevComponents.DotNetBar;
 using RalnoVan.WiSpy;
-using RalnoVan.WiSpy.HTML;
 using System.Net.Mail;
 using System.ComponentModel;
 
@@ -200,34 +197,34 @@ namespace Chanalyzer
 
             // All four buttons are reset first so only the one matching the new speed is lit; a
             // speed not listed in the switch leaves every button inactive.
-            rewindButtonLabel.ImageIndex = pauseButtonLabel.ImageIndex = playButtonLabel.ImageIndex = FastButtonLabel.ImageIndex = (int)ControlImageIndex.NotActive;
+            rewindButtonLabel.ImageIndex = pauseButtonLabel.ImageIndex = playButtonLabel.ImageIndex = FastButtonLabel.ImageIndex = (int)ImageIndex.Unselected;
             switch (speed)
             {
                 // Rewind and fast forward show three levels of highlight for their three speeds,
                 // while play and pause use only the lowest level.
                 case ApplicationModel.Speed.Rewind4:
-                    rewindButtonLabel.ImageIndex = (int)ControlImageIndex.Highly;
+                    rewindButtonLabel.ImageIndex = (int)ImageIndex.Selected3;
                     break;
                 case ApplicationModel.Speed.Rewind3:
-                    rewindButtonLabel.ImageIndex = (int)ControlImageIndex.Some;
+                    rewindButtonLabel.ImageIndex = (int)ImageIndex.Selected2;
                     break;
                 case ApplicationModel.Speed.Rewind2:
-                    rewindButtonLabel.ImageIndex = (int)ControlImageIndex.SLightly;
+                    rewindButtonLabel.ImageIndex = (int)ImageIndex.Selected;
                     break;
                 case ApplicationModel.Speed.Play:
-                    playButtonLabel.ImageIndex = (int)ControlImageIndex.SLightly;
+                    playButtonLabel.ImageIndex = (int)ImageIndex.Selected;
                     break;
                 case ApplicationModel.Speed.Pause:
-                    pauseButtonLabel.ImageIndex = (int)ControlImageIndex.SLightly;
+                    pauseButtonLabel.ImageIndex = (int)ImageIndex.Selected;
                     break;
                 case ApplicationModel.Speed.Fast2:
-                    FastButtonLabel.ImageIndex = (int)ControlImageIndex.SLightly;
+                    FastButtonLabel.ImageIndex = (int)ImageIndex.Selected;
                     break;
                 case ApplicationModel.Speed.Fast3:
-                    FastButtonLabel.ImageIndex = (int)ControlImageIndex.Some;
+                    FastButtonLabel.ImageIndex = (int)ImageIndex.Selected2;
                     break;
                 case ApplicationModel.Speed.Fast4:
-                    FastButtonLabel.ImageIndex = (int)ControlImageIndex.Highly;
+                    FastButtonLabel.ImageIndex = (int)ImageIndex.Selected3;
                     break;
             }
         }
@@ -752,8 +749,8 @@ namespace Chanalyzer
             // matches time order.
             notesPanel.Controls.SetChildIndex(noteView, noteViews.IndexOf(noteView));
             noteView.editable = true;
-            noteView.DeleteNote += new NoteViewer.DeleteNoteHandler(deleteNoteHandler);
-            noteView.NoteDoubleClicked += new NoteViewer.NoteDoubleClickedHandler(noteDoubleClickedHandler);
+            noteView.DeleteNote += new DeleteNoteHandler(deleteNoteHandler);
+            noteView.NoteDoubleClicked += new NoteDoubleClickedHandler(noteDoubleClickedHandler);
         }
 
         private void deleteNote(NoteViewer noteView)
@@ -1022,7 +1019,7 @@ namespace Chanalyzer
         /// sets the active device signature to be displayed over wifi analyze.
         /// </summary>
         /// <param name="signature">the selected signature object from the device signature selector.</param>
-        private void signatureViewer_SignatureSelectionChanged(RalnoVan.WiFi.DeviceSignature signature)
+        private void signatureViewer_SignatureSelectionChanged(DeviceSignature signature)
         {
             _selectedSignature = signature;
         }

@@ -12,9 +12,7 @@ using RalnoVan.Core;
 using RalnoVan.Core.IO;
 using RalnoVan.WiSpy;
 using RalnoVan.Utils;
-using RalnoVan.HTML;
 using RalnoVan.IoctlNdis;
-using NativeWifi;
 using DevComponents.DotNetBar;
 
 namespace Chanalyzer
@@ -114,9 +112,9 @@ namespace Chanalyzer
 				}
 			}
 
-			if( t != null )
+			if( NetworkListChanged != null )
 			{
-				t();
+				NetworkListChanged();
 			}
 		}
 
@@ -437,12 +435,12 @@ namespace Chanalyzer
 		#region UI Events
 		private void freqStartTextBox_Leave(object sender, EventArgs e)
 		{
-			_configController.SetStart(DataViewer.MhzTextToHzValue(freqStartTextBox.Text));
+			_configController.SetStart(MhzTextToHzValue(freqStartTextBox.Text));
 		}
 
 		private void freqStopTextBox_Leave(object sender, EventArgs e)
 		{
-			_configController.SetStop(DataViewer.MhzTextToHzValue(freqStopTextBox.Text));
+			_configController.SetStop(MhzTextToHzValue(freqStopTextBox.Text));
 		}
 
 		private void resBwComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -455,7 +453,7 @@ namespace Chanalyzer
 
 		private void applyCtrSpanButton_Click(object sender, EventArgs e)
 		{
-			_configController.SetCenter(DataViewer.MhzTextToHzValue(freqCenterTextBox.Text), DataViewer.MhzTextToHzValue(freqSpanTextBox.Text));
+			_configController.SetCenter(MhzTextToHzValue(freqCenterTextBox.Text), MhzTextToHzValue(freqSpanTextBox.Text));
 		}
 
 		private void freqStartTextBox_KeyPress(object sender, KeyPressEventArgs e)
@@ -515,9 +513,9 @@ namespace Chanalyzer
 
 		private void applyConfigButton_Click(object sender, EventArgs e)
 		{
-			// The hardware is configured only when the data has a source, that is, when Type is
-			// not NONE.
-			if (_data.Type != FileType.NONE)
+			// The hardware is configured only when the data has a source, that is, when it is
+			// not a recording.
+			if (_data.Type != FileType.Recording)
 			{
 				_controller.ConfigureHardware(_data.FileName,
 					_configController.Settings);
@@ -526,7 +524,7 @@ namespace Chanalyzer
 
 		private void ConfigureToChannel(int channel)
 		{
-			if (_data.Type != FileType.NONE)
+			if (_data.Type != FileType.Recording)
 			{
 				_controller.ConfigureHardwareToWifiChannel(_data.FileName,
 					channel);
@@ -535,7 +533,7 @@ namespace Chanalyzer
 
 		private void ConfigureHardware(ApplicationController.HardwareConfigurations configuration)
 		{
-			if (_data.Type != FileType.NONE)
+			if (_data.Type != FileType.Recording)
 			{
 				_controller.ConfigureHardware(_data.FileName, configuration);
 			}

@@ -23,7 +23,17 @@ namespace Chanalyzer
             /// This color scheme uses shades of purple exclusively.  This is useful
             /// when overlaying channel information graphics.
             /// </summary>
-            Purple = 1
+            Purple = 1,
+
+            /// <summary>
+            /// The last scheme.
+            /// </summary>
+            Color = Purple,
+
+            /// <summary>
+            /// The number of schemes.
+            /// </summary>
+            COLORSCHEME_MAX = 2
         };
 
         #endregion
@@ -35,13 +45,14 @@ namespace Chanalyzer
             /// <summary>
             /// Values are bit flags, so a channel can belong to several regions at once; ALL is US
             /// | EU | JP (0x01 | 0x02 | 0x04 = 0x07), and adding a region means extending ALL to
-            /// match.
+            /// match. ROW, the rest of the world, is every region but the US.
             /// </summary>
             public enum Regions
             {
                 US = 0x01,
                 EU = 0x02,
                 JP = 0x04,
+                ROW = EU | JP,
                 ALL = 0x07
             }
 

@@ -14,10 +14,7 @@ using RalnoVan;
 using RalnoVan.WiSpy;
 using RalnoVan.Core;
 using RalnoVan.Core.IO;
-using RalnoVan.NativeWifi;
 using RalnoVan.Utils;
-
-using Ralnovan.IoctlNdis;
 
 namespace Chanalyzer
 {
@@ -283,7 +280,7 @@ namespace Chanalyzer
             playbackTrackBar.Time = data.TimeControl;
 
             // Anything not opened from a file is shown as live data on the playback bar.
-            playbackTrackBar.RealTime = tab.Type != FileType.File;
+            playbackTrackBar.RealTime = tab.Type != FileType.Recording;
 
             InitializeResources();
 
@@ -486,7 +483,7 @@ namespace Chanalyzer
             preset2ConfigComboBox.Text = Localizer.GetString("SelectConfiguration");
 
             // instanciate the controller only if attatched to a device
-            if (_data.Type != FileType.File)
+            if (_data.Type != FileType.Recording)
             {
                 configTabItem.Visible = true;
                 // The sweep settings are cloned so edits made in the configuration tab do not

@@ -58,11 +58,11 @@ namespace Chanalyzer
                 switch (device.Type)
                 {
                     // Icon indices match largeImageList keys: 0 is usb-48x48, 1 is network-48x48.
-                    case FileType.RalnoVan:
+                    case FileType.Device:
                         imageIndex = 0;
                         break;
 
-                    case FileType.DataBasin:
+                    case FileType.Network:
                         imageIndex = 1;
                         break;
                 }

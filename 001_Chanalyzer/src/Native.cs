@@ -8,7 +8,7 @@ namespace Chanalyzer
     /// </summary>
     public struct CopyDataStruct
     {
-        public int dwData;
+        public IntPtr dwData;
         public int cbData;
         public IntPtr lpData;
     }

@@ -19,6 +19,7 @@ namespace Chanalyzer
         internal static string[] RecentFiles = new string[NUM_RECENT_FILES];
         internal static string BaseDirectory;
         internal static string TempDirectory;
+        internal static int MaxFramesPerSecond = 200;
 
         internal static void LoadConfig()
         {

@@ -201,7 +201,7 @@ namespace Chanalyzer
                         // Copying to clipboard has to be on a different thread!
                         Thread clipboardThread = new Thread((ThreadStart)delegate
                         {
-                            string bodyTemplate = ResourceService.GetString("ErrorDescriptionMessage");
+                            string bodyTemplate = Localizer.GetString("ErrorDescriptionMessage");
                             bodyTemplate +=
                                 "[Description]\r\n\r\n\r\n\r\n" +
                                 "[Message]\r\n" +

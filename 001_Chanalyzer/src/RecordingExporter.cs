@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Windows.Forms;
 using RalnoVan.Core.IO;
-using RalnoVan.WiSpy.DataTypes;
 
 namespace Chanalyzer
 {

@@ -980,7 +980,7 @@ namespace Chanalyzer
                         this._updateGrid = true;
                         // When playback is stopped no view-time events arrive, so the map is
                         // rebuilt here at once.
-                        if (this._data.PlaySpeed == TimeControl.PlaySpeeds.Stop)
+                        if (this._data.PlaySpeed == ApplicationModel.Speed.Pause)
                         {
                             this.OnViewTimesChanged(this._data.TimeControl);
                         }

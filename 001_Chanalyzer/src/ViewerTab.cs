@@ -20,7 +20,7 @@ public class ViewerTab : DevComponents.DotNetBar.TabItem, IDataView
     private DataViewer _viewer;
     private ApplicationModel _data;
     private ApplicationController _controller;
-    private FileType _fileType = FileType.LiveView;
+    private FileType _fileType = FileType.Device;
     private String _fileName = "";
 
     private String _sourceName = string.Empty;
@@ -156,7 +156,7 @@ public class ViewerTab : DevComponents.DotNetBar.TabItem, IDataView
 
         switch (this._fileType)
         {
-            case FileType.SpectralRecording:
+            case FileType.Recording:
                 {                   
                     bool success = _viewer.UpdateNotesInRecording();
                     // give a confirmation message if save failed
@@ -308,18 +308,17 @@ public class ViewerTab : DevComponents.DotNetBar.TabItem, IDataView
             _viewer.ConfigName = configName;
         }
 
-        // Tab icon: 0 for live view and unknown types, 1 for offline recordings, 2 for spectral
-        // recordings.
+        // Tab icon: 0 for a device and unknown types, 1 for a network source, 2 for recordings.
         switch (_fileType)
         {
-            case FileType.LiveView:
+            case FileType.Device:
             default:
                 this.ImageIndex = 0;
                 break;
-            case FileType.SpectralRecording:
+            case FileType.Recording:
                 this.ImageIndex = 2;
                 break;
-            case FileType.OfflineRecording:
+            case FileType.Network:
                 this.ImageIndex = 1;
                 break;
         }
