@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 using Polygon.Decomposition.PrimitiveRecognizers;
@@ -37,9 +38,10 @@ namespace Polygon.Decomposition
         }
 
         /// <summary>
-        /// Gets the cost, the key of the search: the fewest pieces this state can end in (each piece
-        /// that is not a primitive yet makes at least two), plus a small penalty for the less
-        /// preferred cuts made so far.
+        /// Gets the cost, the key of the search: the fewest pieces this state can end in, plus a small
+        /// penalty for the less preferred cuts made so far. A piece that is not a primitive yet makes
+        /// at least two, and an n-gon at least (n - 2) / 2, since its angles add up to (n - 2) * 180
+        /// degrees and no primitive (of at most four corners) holds more than 360.
         /// </summary>
         public float Cost
         {
@@ -48,7 +50,7 @@ namespace Polygon.Decomposition
                 int count = 0;
                 foreach (Polygon piece in pieces)
                 {
-                    count += piece.IsPrimitive ? 1 : 2;
+                    count += piece.IsPrimitive ? 1 : Math.Max(2, (piece.Edges.Count - 1) / 2);
                 }
                 return count + LowPreferencePenalty * lowPreferenceCuts;
             }

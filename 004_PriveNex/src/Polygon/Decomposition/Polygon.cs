@@ -126,7 +126,11 @@ namespace Polygon.Decomposition
             {
                 points1.Add(points[i]);
             }
-            points1.Add(line.IsDiagonal ? points[end] : line.End);
+            points1.Add(points[end]);
+            if (!line.IsDiagonal)
+            {
+                points1.Add(line.End);
+            }
 
             List<PointF> points2 = new List<PointF>();
             points2.Add(line.IsDiagonal ? points[end] : line.End);
