@@ -232,7 +232,8 @@ namespace Chanalyzer {
             // 
             // infoImageList
             // 
-            this.infoImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("infoImageList.ImageStream")));
+            this.infoImageList.Images.Add(((System.Drawing.Image)(resources.GetObject("infoImageList.Images"))));
+            this.infoImageList.Images.Add(((System.Drawing.Image)(resources.GetObject("infoImageList.Images1"))));
             this.infoImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.infoImageList.Images.SetKeyName(0, "gray_info_icon.png");
             this.infoImageList.Images.SetKeyName(1, "white_info_icon.png");
