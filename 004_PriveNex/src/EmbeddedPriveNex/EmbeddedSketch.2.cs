@@ -547,7 +547,7 @@ namespace EmbeddedPriveNex
                     p.Parent = this;
                     p.BringToFront();
                     p.BackColor = Color.Black;
-                    Point pos = GetPositionInSelf(t);
+                    System.Drawing.Point pos = GetPositionInSelf(t);
                     p.Height = 3;
                     p.Width = t.Width;
                     p.Left = pos.X;
@@ -562,7 +562,7 @@ namespace EmbeddedPriveNex
                     p.Parent = this;
                     p.BringToFront();
                     p.BackColor = Color.Black;
-                    Point pos = GetPositionInSelf(t);
+                    System.Drawing.Point pos = GetPositionInSelf(t);
                     p.Height = t.Height;
                     p.Width = 3;
                     p.Left = pos.X + t.Width - p.Width;
@@ -576,7 +576,7 @@ namespace EmbeddedPriveNex
                     p.Parent = this;
                     p.BringToFront();
                     p.BackColor = Color.Black;
-                    Point pos = GetPositionInSelf(t);
+                    System.Drawing.Point pos = GetPositionInSelf(t);
                     p.Height = 3;
                     p.Width = 3;
                     p.Left = pos.X;
@@ -600,9 +600,9 @@ namespace EmbeddedPriveNex
             }
         }
 
-        private Point GetPositionInSelf(Control ctrl)
+        private System.Drawing.Point GetPositionInSelf(Control ctrl)
         {
-            Point p = ctrl.Location;
+            System.Drawing.Point p = ctrl.Location;
 
             // This sums the offsets of each parent up to this control. The control passed in must
             // be a descendant of this one, otherwise the walk runs past the top and reaches a null

@@ -218,7 +218,7 @@ namespace EmbeddedPriveNex
 
 
 
-        private Label messageLabel;
+        private System.Windows.Forms.Label messageLabel;
         private Panel messagePanel;
         private SaveFileDialog saveFileDialog1;
         private BackgroundWorker loadSettings;

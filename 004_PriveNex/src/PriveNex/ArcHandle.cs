@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using PriveNex.Shapes;
 using PriveNex.Symbols;
 using System.Runtime.Serialization;
 

@@ -195,7 +195,13 @@ namespace PriveNex
             get { return this; }
         }
 
-        public IEnumerator GetEnumerator()
+        public IEnumerator<T> GetEnumerator()
+        {
+            foreach (object item in InnerList)
+                yield return (T)item;
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
         {
             return InnerList.GetEnumerator();
         }
@@ -258,8 +264,7 @@ namespace PriveNex
 
         IEnumerator<T> IEnumerable<T>.GetEnumerator()
         {
-            foreach (object item in InnerList)
-                yield return (T)item;
+            return GetEnumerator();
         }
 
         #endregion

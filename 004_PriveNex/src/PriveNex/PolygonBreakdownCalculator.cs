@@ -22,7 +22,7 @@ namespace PriveNex
 
             float acceptableDifference = 0.01f;
 
-            float diffOfPolygonBreakdownAndTriangleBreakdown = Math.Abs(triangleBreakdownTotal - polygonBreakdownTotal);
+            float diffOfPolygonBreakdownAndTriangleBreakdown = System.Math.Abs(triangleBreakdownTotal - polygonBreakdownTotal);
 
             // The triangle-only total is the reference; the polygon breakdown is kept only when
             // its total is within 0.01 of it.

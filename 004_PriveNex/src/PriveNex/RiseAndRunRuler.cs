@@ -335,7 +335,7 @@ namespace PriveNex
                 ToolStripMenuItem mainMenu = (ToolStripMenuItem)e.ContextMenu.Items.Add("Ruler", PriveNex.Properties.Resources.Ruler_Small);
                 ToolStripMenuItem topDimensionMenu = (ToolStripMenuItem)mainMenu.DropDownItems.Add("Show Top Ruler", null, this.ToggleDimension);
                 topDimensionMenu.Checked = this.showTopRuler;
-                ToolStripMenuItem bottomDimensionMenu = (ToolStripMenuItem)mainMenu.DropDownItems.Add("Show Bottom Ruler", null, delegate(object sender, EventArgs e2)
+                ToolStripMenuItem bottomDimensionMenu = (ToolStripMenuItem)mainMenu.DropDownItems.Add("Show Bottom Ruler", null, delegate(object sender, System.EventArgs e2)
                 {
                     this.showBottomRuler = !this.showBottomRuler;
                     if (!showBottomRuler) bottomDimension.Delete();
@@ -343,7 +343,7 @@ namespace PriveNex
                     Invalidate();
                 });
                 bottomDimensionMenu.Checked = this.showBottomRuler;
-                ToolStripMenuItem rightDimensionMenu = (ToolStripMenuItem)mainMenu.DropDownItems.Add("Show Right Ruler", null, delegate(object sender, EventArgs e2)
+                ToolStripMenuItem rightDimensionMenu = (ToolStripMenuItem)mainMenu.DropDownItems.Add("Show Right Ruler", null, delegate(object sender, System.EventArgs e2)
                 {
                     this.showRightRuler = !this.showRightRuler;
                     if (!showRightRuler) rightDimension.Delete();
@@ -351,7 +351,7 @@ namespace PriveNex
                     Invalidate();
                 });
                 rightDimensionMenu.Checked = this.showRightRuler;
-                ToolStripMenuItem leftDimensionMenu = (ToolStripMenuItem)mainMenu.DropDownItems.Add("Show Left Ruler", null, delegate(object sender, EventArgs e2)
+                ToolStripMenuItem leftDimensionMenu = (ToolStripMenuItem)mainMenu.DropDownItems.Add("Show Left Ruler", null, delegate(object sender, System.EventArgs e2)
                 {
                     this.showLeftRuler= !this.showLeftRuler;
                     if (!showLeftRuler) leftDimension.Delete();
@@ -359,7 +359,7 @@ namespace PriveNex
                     Invalidate();
                 });
                 leftDimensionMenu.Checked = this.showLeftRuler;
-                ToolStripMenuItem deleteMenu = (ToolStripMenuItem)mainMenu.DropDownItems.Add("Delete", Resources.Menu_Edit_Delete, delegate(object sender, EventArgs e2)
+                ToolStripMenuItem deleteMenu = (ToolStripMenuItem)mainMenu.DropDownItems.Add("Delete", Resources.Menu_Edit_Delete, delegate(object sender, System.EventArgs e2)
                 {
                     this.Delete();
                 });
@@ -371,7 +371,7 @@ namespace PriveNex
         /// Handles only the top ruler and tells the item apart by its caption text, so renaming the
         /// item breaks it.
         /// </summary>
-        private void ToggleDimension(object sender, EventArgs e2)
+        private void ToggleDimension(object sender, System.EventArgs e2)
         {
             ToolStripMenuItem item = sender as ToolStripMenuItem;
             if (item.Text == "Show Top Ruler")

@@ -11,8 +11,8 @@ namespace PriveNex
     public class SaveAsForm : System.Windows.Forms.Form
     {
         private Sketch sketch;
-        private Label lblHeight;
-        private Label lblWidth;
+        private System.Windows.Forms.Label lblHeight;
+        private System.Windows.Forms.Label lblWidth;
         private NumericUpDown numHeight;
         private NumericUpDown numWidth;
         private Button cmdCancel;
@@ -27,7 +27,7 @@ namespace PriveNex
         private RadioButton customImage;
         private PictureBox pictureBox1;
         private Panel panel1;
-        private Label titleLabel;
+        private System.Windows.Forms.Label titleLabel;
         private Panel groupRadioPanel;
         private Panel panel2;
         private RadioButton pdfRadio;

@@ -5,7 +5,6 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
 
-using PriveNex.Constraints;
 using Constants = PriveNex.Constants;
 
 namespace PriveNex
@@ -119,7 +118,7 @@ namespace PriveNex
 			if (items.Count > 1)
 			{
 				List<Rotator> rotatorsToDelete = new List<Rotator>();
-				foreach (Control c in sketch.Controls)
+				foreach (SketchObject c in sketch.Controls)
 				{
 					if (c is Rotator)
 						rotatorsToDelete.Add(c as Rotator);

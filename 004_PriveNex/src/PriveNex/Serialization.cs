@@ -101,7 +101,7 @@ namespace PriveNex
                     {
                         if (!ApplicationSettings.IsInFreeTrial)
                         {
-                            throw new Exception("PriveNex is not registered.");
+                            throw new PriveNexNotRegisteredException("PriveNex is not registered.");
                         }
                     }
                 }

@@ -649,7 +649,7 @@ namespace PriveNex
 					if (obj is IRotatable) rotateableObjectCount++;
 				}
 				ToolStripMenuItem selectionMenu =
-					(ToolStripMenuItem)e.ContextMenu.Items.Add(this.selection.Items.Count.ToString() + " Object Selected", null, delegate(object sender, EventArgs e2)
+					(ToolStripMenuItem)e.ContextMenu.Items.Add(this.selection.Items.Count.ToString() + " Object Selected", null, delegate(object sender, System.EventArgs e2)
 					 {
 						 Options popup = new Options();
 						 popup.ShowDialog();
@@ -657,7 +657,7 @@ namespace PriveNex
 
 				if (rotateableObjectCount > 0)
 				{
-					selectionMenu.DropDownItems.Add(new ToolStripMenuItem("Flip Vertically", Properties.Resources.FlipVert, delegate(object a, EventArgs b)
+					selectionMenu.DropDownItems.Add(new ToolStripMenuItem("Flip Vertically", Properties.Resources.FlipVert, delegate(object a, System.EventArgs b)
 					{
 						if (e.SketchPad != null)
 						{
@@ -666,7 +666,7 @@ namespace PriveNex
 						this.selection.FlipVertically();
 
 					}));
-					selectionMenu.DropDownItems.Add(new ToolStripMenuItem("Flip Horizontally", Properties.Resources.FlipHoriz, delegate(object a, EventArgs b)
+					selectionMenu.DropDownItems.Add(new ToolStripMenuItem("Flip Horizontally", Properties.Resources.FlipHoriz, delegate(object a, System.EventArgs b)
 					{
 						if (e.SketchPad != null)
 						{
@@ -1462,16 +1462,21 @@ namespace PriveNex
                     imageRect.Inflate(-51, -51);
 
                     // draw page background and frame:
-                    gfx.DrawRectangle(XBrushes.SlateGray, frameRect);
-                    gfx.DrawRectangle(XBrushes.White, imageRect);
+                    gfx.DrawRectangle(XBrushes.SlateGray, new XRect(frameRect.X, frameRect.Y, frameRect.Width, frameRect.Height));
+                    gfx.DrawRectangle(XBrushes.White, new XRect(imageRect.X, imageRect.Y, imageRect.Width, imageRect.Height));
                     float scaleUsed = (float)0;
                     var scaleModifier = 3;
                     // convert the sketch into a bitmap:
                     using (Bitmap bmp = this.ToBitmap(imageRect.Width * scaleModifier, imageRect.Height * scaleModifier,out scaleUsed))
                     {
-                        using (XImage img = XImage.FromGdiPlusImage(bmp))
+                        using (MemoryStream png = new MemoryStream())
                         {
-                            gfx.DrawImage(img, imageRect.Left, imageRect.Top, imageRect.Width, imageRect.Height);
+                            bmp.Save(png, ImageFormat.Png);
+                            png.Position = 0;
+                            using (XImage img = XImage.FromStream(png))
+                            {
+                                gfx.DrawImage(img, imageRect.Left, imageRect.Top, imageRect.Width, imageRect.Height);
+                            }
                         }
                     }
 
@@ -1564,7 +1569,7 @@ namespace PriveNex
         public static Sketch OpenFromFile(string filename)
 		{
             if (!ApplicationSettings.IsDesktopRegistered && !ApplicationSettings.IsInFreeTrial)
-                throw new Exception("PriveNex is not registered.");
+                throw new PriveNexNotRegisteredException("PriveNex is not registered.");
 			Sketch s;
             string data = System.IO.File.ReadAllText(filename);
 

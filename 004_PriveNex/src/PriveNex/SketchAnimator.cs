@@ -1,5 +1,3 @@
-using Rapid;
-using RapidShared;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

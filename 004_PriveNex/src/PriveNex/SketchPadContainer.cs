@@ -162,14 +162,14 @@ namespace PriveNex
 			if (!ShowRulers)
 			{
 				// Without rulers:
-				sketchPad.Location = new Point(0, 0);
+				sketchPad.Location = new System.Drawing.Point(0, 0);
 				// Leaves one pixel free on the right and bottom edges.
 				sketchPad.Size = new Size(this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1);
 			}
 			else
 			{
 				// With rulers:
-				sketchPad.Location = new Point(LeftRuler.Right + 1, TopRuler.Height + 1);
+				sketchPad.Location = new System.Drawing.Point(LeftRuler.Right + 1, TopRuler.Height + 1);
 				sketchPad.Size = new Size(this.ClientRectangle.Width - sketchPad.Left - 1, this.ClientRectangle.Height - sketchPad.Top - 1);
 			}
 		}
@@ -204,9 +204,9 @@ namespace PriveNex
 				// Only the location changes here. The pad's size is recomputed on the next
 				// DoLayout.
 				if (!showRulers)
-					sketchPad.Location = new Point(0, 0);
+					sketchPad.Location = new System.Drawing.Point(0, 0);
 				else
-					sketchPad.Location = new Point(LeftRuler.Width, TopRuler.Height);
+					sketchPad.Location = new System.Drawing.Point(LeftRuler.Width, TopRuler.Height);
 				TopRuler.Visible = showRulers;
 				LeftRuler.Visible = showRulers;
 			}

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using PriveNex.Miscellaneous;
 using System.Diagnostics;
-using ApplicationSettings;
 using System.Collections.Generic;
 
 namespace PriveNex.Controls

@@ -56,7 +56,7 @@ namespace PriveNex.Conversion
         internal static float DistanceBetweenPoints(PointF a, PointF b)
         {
             // Pythagorean distance, for example (0,0) to (3,4) gives 5.
-            return (float)Math.Sqrt(Math.Pow(a.X - b.X, 2) + Math.Pow(a.Y - b.Y, 2));
+            return (float)System.Math.Sqrt(System.Math.Pow(a.X - b.X, 2) + System.Math.Pow(a.Y - b.Y, 2));
         }
 
         /// <summary>

@@ -210,9 +210,9 @@ namespace PriveNex.FileFormats
 
                 if (lineAdded)
                 {
-                    double cordLength = Math.Sqrt(Math.Pow(returnValue.Start.X - returnValue.End.X, 2) + Math.Pow(returnValue.Start.Y - returnValue.End.Y, 2));
-                    double apothemLength = (cordLength / 2.0) / Math.Tan((Math.PI / 180.0) * (degree / 2.0));
-                    returnValue.ArcHeight = Math.Sqrt(Math.Pow(cordLength / 2.0, 2) + Math.Pow(apothemLength, 2)) - apothemLength;
+                    double cordLength = System.Math.Sqrt(System.Math.Pow(returnValue.Start.X - returnValue.End.X, 2) + System.Math.Pow(returnValue.Start.Y - returnValue.End.Y, 2));
+                    double apothemLength = (cordLength / 2.0) / System.Math.Tan((System.Math.PI / 180.0) * (degree / 2.0));
+                    returnValue.ArcHeight = System.Math.Sqrt(System.Math.Pow(cordLength / 2.0, 2) + System.Math.Pow(apothemLength, 2)) - apothemLength;
                     if (degree > 180)
                     {
                         if (curve == "R")
@@ -339,18 +339,18 @@ namespace PriveNex.FileFormats
 
                                 if (lastLine == null)
                                 {
-                                    newLine = new Line(area, initialPoint.X, initialPoint.Y, Convert.ToSingle(initialPoint.X + dim * Math.Cos(degree * (Math.PI / 180))), Convert.ToSingle(initialPoint.Y + dim * Math.Sin(degree * (Math.PI / 180))));
+                                    newLine = new Line(area, initialPoint.X, initialPoint.Y, Convert.ToSingle(initialPoint.X + dim * System.Math.Cos(degree * (System.Math.PI / 180))), Convert.ToSingle(initialPoint.Y + dim * System.Math.Sin(degree * (System.Math.PI / 180))));
                                 }
                                 else
                                 {
-                                    newLine = new Line(area, lastLine.End.X, lastLine.End.Y, Convert.ToSingle(lastLine.End.X + dim * Math.Cos(degree * (Math.PI / 180))), Convert.ToSingle(lastLine.End.Y + dim * Math.Sin(degree * (Math.PI / 180))));
+                                    newLine = new Line(area, lastLine.End.X, lastLine.End.Y, Convert.ToSingle(lastLine.End.X + dim * System.Math.Cos(degree * (System.Math.PI / 180))), Convert.ToSingle(lastLine.End.Y + dim * System.Math.Sin(degree * (System.Math.PI / 180))));
                                     lastLine.End.ConnectedPoint = newLine.Start;
                                     newLine.Start.ConnectedPoint = lastLine.End;
                                 }
                             }
                             else
                             {
-                                newLine.End.Location = new PointF(Convert.ToSingle(newLine.End.X + dim * Math.Cos(degree * (Math.PI / 180))), Convert.ToSingle(newLine.End.Y + dim * Math.Sin(degree * (Math.PI / 180))));
+                                newLine.End.Location = new PointF(Convert.ToSingle(newLine.End.X + dim * System.Math.Cos(degree * (System.Math.PI / 180))), Convert.ToSingle(newLine.End.Y + dim * System.Math.Sin(degree * (System.Math.PI / 180))));
                             }
 
                             

@@ -1,5 +1,4 @@
 using System;
-using PriveNex.Drawing;
 using PriveNex.Forms;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
@@ -7,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using System.CodeDom.Compiler;
-using PriveNex.Drawing.Actions;
 using System.Runtime.InteropServices;
 
 namespace PriveNex.Symbols {
@@ -159,7 +157,7 @@ namespace PriveNex.Symbols {
         public void FixSymbolEditor() {
             int i = 0;
             while (i < Controls.Count) {
-                if (Controls[i] is Forms.Rotator) {
+                if (Controls[i] is Rotator) {
                     Controls.RemoveAt(i);
                     // don't increment i
                 } else {

@@ -1,9 +1,7 @@
-using PriveNex.Objects;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
 using PriveNex;
-using PriveNex.Objects;
 
 namespace PriveNex.Tools
 {

@@ -14,7 +14,7 @@ namespace PriveNex.Tools
         /// </summary>
         public override void HandleStrokes(SketchPad sketchPad, InkCollector collector)
         {
-            Point stageCenter = Math.RectangleCenter(collector.Ink.GetBoundingBox());
+            System.Drawing.Point stageCenter = Math.RectangleCenter(collector.Ink.GetBoundingBox());
             collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref stageCenter);
 
             // Label pluralises: 1 gives "(1 stroke)", 3 gives "(3 strokes)".

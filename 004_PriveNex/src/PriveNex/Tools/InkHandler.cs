@@ -2,8 +2,6 @@ using Microsoft.Ink;
 using PriveNex;
 using System.Drawing;
 using PriveNex.Tools;
-using PriveNex.Miscellaneous;
-using ApplicationSettings;
 
 namespace PriveNex.Tools
 {
@@ -17,12 +15,12 @@ namespace PriveNex.Tools
         {
             // Requires at least one stroke; an empty stroke collection throws here.
             Stroke stroke = collector.Ink.Strokes[collector.Ink.Strokes.Count - 1];
-            Point[] points = stroke.GetPoints();
-            Point p1 = collector.Ink.Strokes[0].GetPoint(0);
+            System.Drawing.Point[] points = stroke.GetPoints();
+            System.Drawing.Point p1 = collector.Ink.Strokes[0].GetPoint(0);
 
             collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref p1);
 
-            Point p2 = stroke.GetPoint(stroke.GetPoints().Length - 1);
+            System.Drawing.Point p2 = stroke.GetPoint(stroke.GetPoints().Length - 1);
             collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref p2);
 
             sketchPad.CurrentTool.Location = sketchPad.SketchPadPointToSketchPoint(p1);
@@ -39,7 +37,7 @@ namespace PriveNex.Tools
         /// </summary>
         protected SketchObject HitTest(SketchPad sketchPad, InkCollector collector)
         {
-            Point p = collector.Ink.Strokes[0].GetPoint(0);
+            System.Drawing.Point p = collector.Ink.Strokes[0].GetPoint(0);
             collector.Renderer.InkSpaceToPixel(Graphics.FromHwnd(collector.Handle), ref p);
 
             return PointScreen.GetObjectAtPoint(sketchPad.Document, sketchPad.SketchPadPointToSketchPoint(p), false, new SketchObject[0], sketchPad.Magnification);

@@ -1,7 +1,5 @@
 using System;
 using Microsoft.Ink;
-using PriveNex.Miscellaneous;
-using ApplicationSettings;
 using PriveNex;
 using System.Windows.Forms;
 

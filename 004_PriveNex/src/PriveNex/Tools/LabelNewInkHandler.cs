@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Ink;
-using PriveNex.Miscellaneous;
 using PriveNex;
 using System.Drawing;
 
@@ -13,7 +12,7 @@ namespace PriveNex.Tools
         /// </summary>
         public override void HandleStrokes(SketchPad sketchPad, InkCollector collector)
         {
-            Point stageCenter = Math.RectangleCenter(collector.Ink.GetBoundingBox());
+            System.Drawing.Point stageCenter = Math.RectangleCenter(collector.Ink.GetBoundingBox());
             collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref stageCenter);
 
             // The undo point is saved before the note is created so undo removes it.

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Drawing;
-using PriveNex.Primitives.Geometry;
 using System.Windows.Forms;
-using PriveNex.Areas;
 using PriveNex.Forms;
 
 namespace PriveNex.Tools
@@ -48,7 +46,7 @@ namespace PriveNex.Tools
 							uptoyou = (float)100f / 2f / delta;
 						}
 
-						uptoyou = Math.Abs(uptoyou);
+						uptoyou = System.Math.Abs(uptoyou);
 						ContainerControl control = (ContainerControl)SketchPad.Document.Selection.Items[0];
 						control.Size = new SizeF(control.Size.Width * uptoyou, control.Size.Height * uptoyou);
 						// Returning here skips the base wheel handling while a single box is

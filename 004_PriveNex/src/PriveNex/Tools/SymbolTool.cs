@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 using PriveNex;
-using PriveNex.Objects;
 
 namespace PriveNex.Tools
 {

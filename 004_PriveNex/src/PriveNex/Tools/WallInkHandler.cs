@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Ink;
 using PriveNex;
 using PriveNex.Tools;
-using PriveNex.Miscellaneous;
-using ApplicationSettings;
 
 namespace PriveNex.Tools
 {

@@ -18,7 +18,8 @@ namespace PriveNex.Tools {
 				// them.
 				if(this.m_line.ParentArea.Continuous)
 					return;
-				this.m_line.Length = m_length;
+				// The length is in the sketch's units; walls measure in pixels.
+				this.m_line.Length = m_length * this.m_line.UOM.PixelsPerUnit;
 			} else {
 				// With no line bound, the target must be a line's dimension label under the
 				// strokes; any other hit leaves the sketch unchanged.
@@ -34,7 +35,7 @@ namespace PriveNex.Tools {
 				if(float.TryParse(collector.Ink.Strokes.ToString(), out foo)) {
 					// Length can't be redefined for a continuous line
 					if(!((Line) so.Parent).ParentArea.Continuous) 
-					  ((Line) so.Parent).Length = foo;
+					  ((Line) so.Parent).Length = foo * ((Line) so.Parent).UOM.PixelsPerUnit;
 				}
 			}
 		}

@@ -617,8 +617,6 @@ namespace PriveNex.Tools
         /// </summary>
         private static Area CreateAreaFromSplittingChain(Area splittingChain, Line startingLine, Line endingLine, SplitDirection splitDirection)
         {
-            float areaOfOrignalArea = startingLine.Area;
-
             List<PointF> points = new List<PointF>();
             List<double> arcHeights = new List<double>();
             Line[] lineList = splittingChain.GetLinesInOrder();

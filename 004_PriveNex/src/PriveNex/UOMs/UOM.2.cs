@@ -1,4 +1,3 @@
-using Svg;
 using System.Runtime.Serialization;
 using PriveNex;
 using System.Windows.Forms;
