@@ -100,7 +100,32 @@ namespace Chanalyzer
 
         private ColorSchemes _colorScheme;
 
-        internal static Color[,] viewColors;
+        /// <summary>
+        /// One row per colour scheme. Entry 0 is the empty graph; entries 1..50 ramp from the
+        /// quietest to the loudest level (rainbow: dark blue to red, purple: dark to light).
+        /// </summary>
+        internal static Color[,] viewColors = CreateViewColors();
+
+        private static Color[,] CreateViewColors()
+        {
+            Color[][] anchors = {
+                new Color[] { Color.FromArgb(0, 0, 96), Color.Blue, Color.Cyan, Color.Lime, Color.Yellow, Color.Red },
+                new Color[] { Color.FromArgb(32, 0, 48), Color.FromArgb(230, 200, 255) } };
+            Color[,] colors = new Color[(int)ColorSchemes.COLORSCHEME_MAX, NUM_COLORS];
+            for (int scheme = 0; scheme < anchors.Length; scheme++)
+            {
+                colors[scheme, 0] = Color.Black;
+                for (int i = 1; i < NUM_COLORS; i++)
+                {
+                    float pos = (i - 1) * (anchors[scheme].Length - 1) / (float)(NUM_COLORS - 2);
+                    int k = Math.Min((int)pos, anchors[scheme].Length - 2);
+                    Color a = anchors[scheme][k], b = anchors[scheme][k + 1];
+                    float f = pos - k;
+                    colors[scheme, i] = Color.FromArgb((int)(a.R + (b.R - a.R) * f), (int)(a.G + (b.G - a.G) * f), (int)(a.B + (b.B - a.B) * f));
+                }
+            }
+            return colors;
+        }
 
         private List<WiFiChannelInfo> _wifiChannels;
         private WiFiStats _wifiStats;

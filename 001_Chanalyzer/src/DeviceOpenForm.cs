@@ -123,7 +123,10 @@ namespace Chanalyzer
             // 
             // largeImageList
             // 
-            this.largeImageList.ImageStream = (ImageListStreamer)resources.GetObject("largeImageList.ImageStream");
+            this.largeImageList.ColorDepth = ColorDepth.Depth32Bit;
+            this.largeImageList.ImageSize = new Size(48, 48);
+            this.largeImageList.Images.Add((Image)resources.GetObject("largeImageList.Images"));
+            this.largeImageList.Images.Add((Image)resources.GetObject("largeImageList.Images1"));
             this.largeImageList.TransparentColor = Color.Transparent;
             this.largeImageList.Images.SetKeyName(0, "usb-48x48.png");
             this.largeImageList.Images.SetKeyName(1, "network-48x48.png");
