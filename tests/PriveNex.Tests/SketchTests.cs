@@ -137,6 +137,7 @@ namespace PriveNex.Tests
             Area room = Room(sketch, 0, 0, 70, 84);
             room.Lines[1].ArcHeight = 14;
             room.Name = "Kitchen";
+            room.NameLabel.Location = new PointF(10, 20);
             new Note(sketch, new PointF(5, 5), "Window");
             string file = Path.GetTempFileName();
 
@@ -148,10 +149,67 @@ namespace PriveNex.Tests
                 Assert.True(area.Continuous);
                 Assert.Equal(room.Size, area.Size);
                 Assert.Equal("Kitchen", area.NameLabel.Text);
+                Assert.Equal(new PointF(10, 20), area.NameLabel.Location);
                 Assert.Equal(room.Lines[2].End.Location, area.Lines[2].End.Location);
                 Assert.Equal(14, area.Lines[1].ArcHeight);
                 Assert.Contains(copy.Controls, o => o is Note && ((Note)o).Text == "Window");
             }
+        }
+
+        [Fact]
+        public void WallDrawnOnFromTheChainsStartTurnsTheChainSoEndsMeetStarts()
+        {
+            Sketch sketch = new Sketch();
+            Area area = new Area(sketch);
+            Line first = new Line(area, new PointF(0, 0), new PointF(70, 0));
+            new Line(area, first.End, new PointF(70, 70));
+            new Line(area, first.Start, new PointF(0, 70));
+
+            area.CompleteArea();
+
+            Assert.True(area.Continuous);
+            Assert.Equal(4, area.GetLinesInOrder().Length);
+            foreach (Line line in area.Lines)
+                Assert.True(line.End.ConnectedPoint.IsStartOfLine);
+            Assert.Equal(4900, area.Size);
+        }
+
+        [Fact]
+        public void JoiningTwoAreasMergesThem()
+        {
+            Sketch sketch = new Sketch();
+            Area top = new Area(sketch);
+            Line a1 = new Line(top, new PointF(0, 0), new PointF(70, 0));
+            Line a2 = new Line(top, a1.End, new PointF(70, 70));
+            Area bottom = new Area(sketch);
+            Line b1 = new Line(bottom, new PointF(70, 70), new PointF(0, 70));
+            Line b2 = new Line(bottom, b1.End, new PointF(0, 0));
+
+            a2.End.ConnectedPoint = b1.Start;
+            b2.End.ConnectedPoint = a1.Start;
+
+            Assert.Same(top, Assert.Single(sketch.Areas));
+            Assert.True(top.Continuous);
+            Assert.Equal(4900, top.Size);
+        }
+
+        [Fact]
+        public void WallsOfNoLengthAreRemoved()
+        {
+            Sketch sketch = new Sketch();
+            Area click = new Area(sketch);
+            new Line(click, new PointF(5, 5));
+            Area area = new Area(sketch);
+            Line first = new Line(area, new PointF(0, 0), new PointF(70, 0));
+            Line empty = new Line(area, first.End, first.End.Location);
+            Line last = new Line(area, empty.End, new PointF(70, 70));
+
+            click.CheckForZeroLengthLines();
+            area.CheckForZeroLengthLines();
+
+            Assert.Same(area, Assert.Single(sketch.Areas));
+            Assert.Equal(2, area.Lines.Count);
+            Assert.Same(last.Start, first.End.ConnectedPoint);
         }
 
         [Fact]

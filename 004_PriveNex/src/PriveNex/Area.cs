@@ -472,7 +472,9 @@ namespace PriveNex
         /// </summary>
         public void UpdateStatistics()
         {
-            if (updating || Deserializing || InConstructor) return;
+            // While a file is read, a join may reach an area not built yet; it is brought up to
+            // date once read.
+            if (updating || Deserializing || nameLabel == null || dimensionLabel == null || InConstructor) return;
             updating = true;
             try
             {

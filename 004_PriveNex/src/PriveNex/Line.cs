@@ -514,8 +514,8 @@ namespace PriveNex
 
             float angle = AngleAsDegrees;
             float upright = -angle;
-            while (upright > 90) upright -= 180;
-            while (upright <= -90) upright += 180;
+            while (upright >= 90) upright -= 180;
+            while (upright < -90) upright += 180;
             dimensionLabel.Rotation = upright;
 
             PointF anchor = Math.Midpoint(start.Location, end.Location);
