@@ -21,6 +21,11 @@ namespace PriveNex
         private Color color = Color.Black;
         private float rotation = 0;
         private bool rotating = false;
+        /// <summary>
+        /// The middle of the drawing as made; it moves, turns and flips with the strokes, so the
+        /// drawing turns about the same point.
+        /// </summary>
+        private PointF center = PointF.Empty;
 
         /// <summary>
         /// Copies the collector's strokes onto the pad's sketch.
@@ -43,6 +48,10 @@ namespace PriveNex
                     strokes.Add(points);
                 }
             }
+            if (strokes.Count > 0)
+            {
+                center = Math.RectangleCenter(Line.BoundsOf(AllPoints()));
+            }
             Parent = sketchPad.Document;
             EndConstructor();
         }
@@ -57,6 +66,7 @@ namespace PriveNex
             width = copy.width;
             color = copy.color;
             rotation = copy.rotation;
+            center = copy.center;
             EndConstructor();
         }
 
@@ -133,6 +143,9 @@ namespace PriveNex
                 {
                     matrix.TransformPoints(stroke);
                 }
+                PointF[] middle = new PointF[] { center };
+                matrix.TransformPoints(middle);
+                center = middle[0];
                 Invalidate();
             }
             Modify("Moved Ink");
@@ -166,7 +179,7 @@ namespace PriveNex
 
         public PointF Origin
         {
-            get { return Math.GetCenterOfPoints(AllPoints()); }
+            get { return center; }
         }
 
         public void RotateBy(PointF origin, float degrees)
@@ -191,7 +204,8 @@ namespace PriveNex
 
         public PointF[] GetPointsForCentering()
         {
-            return AllPoints();
+            RectangleF bounds = Line.BoundsOf(AllPoints());
+            return new PointF[] { bounds.Location, new PointF(bounds.Right, bounds.Bottom) };
         }
 
         #endregion
@@ -207,6 +221,7 @@ namespace PriveNex
             info.AddValue("Width", width);
             info.AddValue("Color", color);
             info.AddValue("Rotation", rotation);
+            info.AddValue("Center", center);
             base.Serialize(info, context);
         }
 
@@ -216,6 +231,7 @@ namespace PriveNex
             width = info.GetSingle("Width");
             color = (Color)info.GetValue("Color", typeof(Color));
             rotation = info.GetSingle("Rotation");
+            center = (PointF)info.GetValue("Center", typeof(PointF));
             base.Deserialize(info, context);
         }
     }

@@ -279,10 +279,13 @@ namespace PriveNex
             }
         }
 
+        /// <summary>
+        /// Only text can be hit: an empty label, such as an open area's, is passed over.
+        /// </summary>
         internal override bool HitTest(PointF p)
         {
             EnsureLayout();
-            return textBounds.IsVisible(p);
+            return text.Length > 0 && textBounds.IsVisible(p);
         }
 
         internal override void OnDraw(SketchDrawEventArgs e)
