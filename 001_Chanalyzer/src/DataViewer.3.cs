@@ -115,6 +115,19 @@ namespace Chanalyzer
                 footerStartTimeLabel.Text = timeControl.fileTailTime.ToShortDateString() + ", " + timeControl.fileTailTime.ToLongTimeString();
                 footerEndTimeLabel.Text = playbackTrackBar.PlayBarEndTime.ToLongTimeString();
             }
+            UpdateRecordingInfo();
+        }
+
+        /// <summary>
+        /// Fills the recording panel with the name, size, start, end and length of the file in view.
+        /// </summary>
+        private void UpdateRecordingInfo()
+        {
+            recordingInfoLabel.Text = "Name: " + Path.GetFileName(_data.FileName) + "\n" +
+                "Size: " + (_data.FileSize / 1024) + " KB\n" +
+                "Start: " + _data.FileStartTime.ToShortDateString() + ", " + _data.FileStartTime.ToLongTimeString() + "\n" +
+                "End: " + _data.FileEndTime.ToShortDateString() + ", " + _data.FileEndTime.ToLongTimeString() + "\n" +
+                "Length: " + ReadableTimeSpan(_data.TotalTime);
         }
 
         private void OnViewTimesChanged(TimeControl timeControl)

@@ -326,6 +326,7 @@ namespace Chanalyzer
                 footerEndTimeLabel.Text = _data.FileEndTime.ToLongTimeString();
                 footerStartTimeLabel.Text = _data.FileStartTime.ToShortDateString() + ", " + _data.FileStartTime.ToLongTimeString();
             }
+            UpdateRecordingInfo();
 
             timeSpanLocked = false;
 

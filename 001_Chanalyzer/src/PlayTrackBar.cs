@@ -1366,7 +1366,7 @@ namespace Chanalyzer
 				}
 				else
 				{
-					newTrackerX = e.X - _mouseStartPos ;
+					newTrackerX = e.X - _mouseStartPos - _indentWidth ;
 				}
 
 
@@ -1384,7 +1384,7 @@ namespace Chanalyzer
 				}
 				else if( e.X - _mouseStartPos < _tailTrackerPos )
 				{
-					newTrackerX = _tailTrackerPos ;
+					newTrackerX = _tailTrackerPos - _indentWidth ;
 					headTime = timeFromPosition( newTrackerX );
 					
 				}				
