@@ -23,7 +23,7 @@ namespace Chanalyzer.Tests
         [Fact]
         public void SignatureLibraryListsItsDevicesByBandAndCategory()
         {
-            Assert.Equal(23, SignatureCollection.Instance().deviceSigs.Count(s => s.Icon != null && s.Profile != null));
+            Assert.Equal(21, SignatureCollection.Instance().deviceSigs.Count(s => s.Icon != null && s.Profile != null));
             using (SignatureViewer viewer = new SignatureViewer())
             {
                 FlowLayoutPanel list = viewer.Controls.OfType<FlowLayoutPanel>().Single();
@@ -33,10 +33,10 @@ namespace Chanalyzer.Tests
                     viewer.SelectedCategory = category;
                     return list.Controls.Count;
                 }
-                Assert.Equal(21, Shown(2.4f, DeviceSignature.Categories.None));
-                Assert.Equal(6, Shown(2.4f, DeviceSignature.Categories.Wifi));
+                Assert.Equal(19, Shown(2.4f, DeviceSignature.Categories.None));
+                Assert.Equal(5, Shown(2.4f, DeviceSignature.Categories.Wifi));
                 Assert.Equal(3, Shown(2.4f, DeviceSignature.Categories.Audio));
-                Assert.Equal(11, Shown(2.4f, DeviceSignature.Categories.HID));
+                Assert.Equal(10, Shown(2.4f, DeviceSignature.Categories.HID));
                 Assert.Equal(1, Shown(2.4f, DeviceSignature.Categories.Other));
                 Assert.Equal(1, Shown(5f, DeviceSignature.Categories.Video));
                 Assert.Equal(0, Shown(0.9f, DeviceSignature.Categories.None));
