@@ -39,7 +39,8 @@ namespace PriveNex
 
         /// <summary>
         /// False while the labels still follow the middle of the area. They are placed there once
-        /// more when it closes, and stay where they are after that.
+        /// more when it closes (or, for a shape a tool drags out closed, when its drawing ends),
+        /// and stay where they are after that.
         /// </summary>
         [NonSerialized]
         private bool labelsPlaced = false;
@@ -481,7 +482,7 @@ namespace PriveNex
                 bool closed = Continuous;
                 nameLabel.Text = closed ? Name : "";
                 dimensionLabel.Text = closed ? AreaSizeText : "";
-                if (!labelsPlaced || !closed)
+                if (!labelsPlaced || !closed || InUndoTransaction)
                 {
                     PointF center = GetCenterPoint();
                     nameLabel.Location = new PointF(center.X, center.Y - nameLabel.Height / 2);

@@ -55,7 +55,7 @@ namespace PriveNex.Tools
 			area.Suspend();
 			//creates base line
 			PointF p = SketchPad.Document.Snap(startingPoint,Location,null,null,false,true);
-			Line l = new Line(area,startingPoint,Location);
+			Line l = new Line(area,startingPoint,p);
 			if (ForSymbol)
 			{
 				l.Width = 0.2f;

@@ -123,12 +123,6 @@ namespace PriveNex.Tools
 
 				bool control = (SketchPad.modifiers & Keys.Control) == Keys.Control;
 
-				if (Forms.Keypad.GlobalKeyPad != null)
-				{
-					// Ctrl held on the on-screen keypad counts the same as the keyboard Ctrl.
-					control = control || Forms.Keypad.GlobalKeyPad.IsCtrlKeyDown;
-				}
-
 				SketchObject selectionCandidate = PointScreen.GetObjectAtPoint(SketchPad.Document, Location, false, // ignoring anchors
 					new SketchObject[] { SketchPad.Document }, SketchPad.Magnification); // ignoring the drawing itself
 				if (!SketchPad.Document.Selection.Items.Contains(selectionCandidate))
