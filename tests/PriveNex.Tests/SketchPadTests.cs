@@ -224,6 +224,7 @@ namespace PriveNex.Tests
             Assert.Empty(pad.Document.Selection.Items);
             pad.Drag(100, 0, 300, 200);
             Assert.Same(room, Assert.Single(pad.Document.Selection.Items));
+            Assert.Single(pad.Document.Controls.OfType<Rotator>());
 
             pad.Key(Keys.Delete);
             Assert.Empty(pad.Document.Areas);

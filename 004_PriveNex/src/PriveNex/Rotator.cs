@@ -262,8 +262,14 @@ namespace PriveNex
             base.OnEndMove();
         }
 
+        /// <summary>
+        /// A grip that is gone stops following its shape; selecting the shape alone again makes a
+        /// new one.
+        /// </summary>
         internal override void OnDeleted(SketchObject.EventArgs e)
         {
+            ((SketchObject)(object)sourceObj).SelectionChange -= new SketchObject.SelectionChangeEventHandler(Rotator_SelectionChange);
+            ((SketchObject)(object)sourceObj).Modified -= new SketchObject.ModifiedEventHandler(Parent_Modified);
             base.OnDeleted(e);
         }
 
