@@ -158,7 +158,7 @@ namespace UpdaterV3
 
         private static bool IsPriveNexRunning()
         {
-            string rsexe = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "App.exe");
+            string rsexe = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "PriveNex.App.exe");
             Process[] processes = Process.GetProcesses();
             foreach(Process process in processes)
             {
@@ -167,6 +167,12 @@ namespace UpdaterV3
                 catch { }
                 if (modulePath.ToLower() == rsexe.ToLower())
                     return true;
+                // Under Mono the main module is the runtime; the program's exe is one of the files it maps.
+                if (Path.GetFileName(modulePath).StartsWith("mono") && File.Exists("/proc/" + process.Id + "/maps"))
+                {
+                    try { if (File.ReadAllText("/proc/" + process.Id + "/maps").Contains(rsexe + "\n")) return true; }
+                    catch { }
+                }
             }
             return false;
         }
