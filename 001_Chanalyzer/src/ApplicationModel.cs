@@ -182,7 +182,8 @@ namespace Chanalyzer
 					// Wait for the file to have enough data in it to read.
 					// This should not be encountered on regular WSUs as the file already has to exist prior to it being laoded.
 					// This matters on the WSW where the file gets created and data populated asynchronously.
-					while (this._file.Length < FileHeaderLength) { }
+					// A recording never grows, so a short one is read as it is and fails below.
+					while (this._file.Length < FileHeaderLength && this._fileType != FileType.Recording) { }
 
 					// Retrieve the file version. Usually will be 0 in LS.
 					this._fileVersion = (uint)IPAddress.NetworkToHostOrder((Int32)this._reader.ReadUInt32());

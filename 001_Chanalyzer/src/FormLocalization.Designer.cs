@@ -547,6 +547,12 @@ namespace Chanalyzer {
             }
         }
         
+        internal static string mainFormsaveEntireRecordingToolStripMenuItem {
+            get {
+                return ResourceManager.GetString("mainFormsaveEntireRecordingToolStripMenuItem", resourceCulture);
+            }
+        }
+        
         internal static string mainFormsaveImageToolStripMenuItem {
             get {
                 return ResourceManager.GetString("mainFormsaveImageToolStripMenuItem", resourceCulture);
@@ -556,6 +562,12 @@ namespace Chanalyzer {
         internal static string mainFormsaveRecordingToolStripMenuItem {
             get {
                 return ResourceManager.GetString("mainFormsaveRecordingToolStripMenuItem", resourceCulture);
+            }
+        }
+        
+        internal static string mainFormsaveTimeFrameToolStripMenuItem {
+            get {
+                return ResourceManager.GetString("mainFormsaveTimeFrameToolStripMenuItem", resourceCulture);
             }
         }
         

@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Chanalyzer;
+using Xunit;
+
+// The main window joins the shared file manager like every controller the tests make, so a window
+// open while another test adds a file would take that file too: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Chanalyzer.Tests
+{
+    public class MainFormTests
+    {
+        [Fact]
+        public void StartedOnARecordingTheWindowOpensItInATabAndListsItAsRecent()
+        {
+            string path = Path.GetFullPath(Recordings.Write(600));
+            using (MainForm form = new MainForm())
+            {
+                // As Program.Main does: before Application.Run, so before the window has a handle.
+                form.OpenRecording(path);
+                form.Show();
+                Assert.Equal(path, form.Views.Single().FileName);
+                Assert.Equal(path, Preferences.RecentFiles[0]);
+                form.Close();
+                Assert.Empty(form.Views);
+            }
+        }
+
+        [Fact]
+        public void AFileShorterThanAHeaderShowsTheErrorInsteadOfHanging()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "short");
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                string shown = null;
+                Timer closer = new Timer { Interval = 100 };
+                closer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                    {
+                        shown = box.Text;
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                // A hang ends the run (and so fails it) instead of stalling it.
+                using (new System.Threading.Timer(delegate { Environment.Exit(1); }, null, 30000, -1))
+                {
+                    form.OpenRecording(path);
+                }
+                closer.Stop();
+                Assert.Equal("Error", shown);
+                Assert.Empty(form.Views);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ASecondLaunchHandsItsFileOverInWmCopyData()
+        {
+            string path = Path.GetFullPath(Recordings.Write(100));
+            using (Receiver form = new Receiver())
+            {
+                form.Show();
+                // As Program.Main sends it: dwData 1, a null-terminated path.
+                CopyDataStruct cds = new CopyDataStruct { dwData = (IntPtr)1, lpData = Marshal.StringToCoTaskMemAuto(path + '\0') };
+                IntPtr lParam = Marshal.AllocCoTaskMem(Marshal.SizeOf(cds));
+                Marshal.StructureToPtr(cds, lParam, false);
+                Message m = Message.Create(form.Handle, 0x4A, IntPtr.Zero, lParam);
+                form.Receive(ref m);
+                Assert.Equal(path, form.Views.Single().FileName);
+                form.Close();
+            }
+        }
+
+        class Receiver : MainForm
+        {
+            public void Receive(ref Message m) { WndProc(ref m); }
+        }
+    }
+}
