@@ -96,14 +96,14 @@ namespace Chanalyzer
         /// </summary>
         public void OpenView(IFile dataFile, string description, string configName)
         {
-            if (InvokeRequired)
-            {
-                Invoke((MethodInvoker)delegate { OpenView(dataFile, description, configName); });
-                return;
-            }
             // The controller stays subscribed to the shared file manager after the window closed.
             if (IsDisposed)
             {
+                return;
+            }
+            if (InvokeRequired)
+            {
+                Invoke((MethodInvoker)delegate { OpenView(dataFile, description, configName); });
                 return;
             }
 

@@ -31,6 +31,22 @@ namespace Chanalyzer.Tests
         }
 
         [Fact]
+        public void TheCurrentTabsImageIsSavedInTheFormatOfItsExtension()
+        {
+            string image = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
+            using (MainForm form = new MainForm())
+            {
+                form.OpenRecording(Recordings.Write(600));
+                form.Show();
+                ViewerTab tab = (ViewerTab)form.Views.Single();
+                tab.SaveImage(image);
+                using (System.Drawing.Image saved = System.Drawing.Image.FromFile(image))
+                    Assert.Equal(System.Drawing.Imaging.ImageFormat.Png, saved.RawFormat);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void AFileShorterThanAHeaderShowsTheErrorInsteadOfHanging()
         {
             string path = Path.GetTempFileName();
