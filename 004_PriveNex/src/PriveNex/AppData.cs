@@ -129,6 +129,21 @@ namespace PriveNex
                 return result;
             }
         }
+        internal static byte[] GetRaw(string fileName, string subFolder)
+        {
+            string path = GetPath(fileName, subFolder);
+            return File.Exists(path) ? File.ReadAllBytes(path) : null;
+        }
+        internal static void Delete(string fileName, string subFolder)
+        {
+            File.Delete(GetPath(fileName, subFolder));
+        }
+        private static string GetPath(string fileName, string subFolder)
+        {
+            string path = Path.Combine(Path.Combine(GetDesktopAppDataFolder(), subFolder ?? ""), fileName);
+            ValidateFileOrDirectory(path);
+            return path;
+        }
         private static string GetAppDataFolder()
         {
             string dirPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);

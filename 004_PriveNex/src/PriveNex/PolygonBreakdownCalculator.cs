@@ -142,7 +142,7 @@ namespace PriveNex
         }
 
 
-        private static Area MakeArea(List<PointF> listOfPoints, Sketch sketch)
+        internal static Area MakeArea(List<PointF> listOfPoints, Sketch sketch)
         {
             if (listOfPoints.Count < 2)
             {

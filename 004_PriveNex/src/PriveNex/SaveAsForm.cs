@@ -33,6 +33,11 @@ namespace PriveNex
         private RadioButton pdfRadio;
         private System.ComponentModel.IContainer components = null;
 
+        /// <summary>
+        /// The PriveNex file the sketch was saved as; null when it was not saved as one.
+        /// </summary>
+        public string FileName { get; private set; }
+
         public SaveAsForm(Sketch sketchToSave, bool imageOnly)
         {
             InitializeComponent();
@@ -226,6 +231,7 @@ namespace PriveNex
             else
             {
                 this.sketch.Save(saveAsFileName);
+                this.FileName = saveAsFileName;
             }
 
             // Settings are stored only after a save completes. If a save throws, they are not

@@ -97,7 +97,7 @@ namespace PriveNex
             }
             else
             {
-                return new ApplicationSettings.SmartLoadingSymbolLibrary.SymbolIndexFileName() { Name = this.FileName, Folder = "Internet Settings\\" + PublicWebConnection.CleanURLForFileSystem(BaseUrl) };
+                return new ApplicationSettings.SmartLoadingSymbolLibrary.SymbolIndexFileName() { Name = this.FileName, Folder = "Internet Settings\\" + BaseUrl.Replace('/', '_').Replace(':', '_') };
             }
         }
 

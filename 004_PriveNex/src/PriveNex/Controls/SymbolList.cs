@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PriveNex.Miscellaneous;
 using System.Diagnostics;
 using System.Collections.Generic;
 
@@ -282,11 +281,11 @@ namespace PriveNex.Controls
                 if (e.Argument == null)
                 {
                     //Load Categories
-                    result.Categories.AddRange(DesktopSymbols.GetCategoryNamesAndCounts());
+                    result.Categories.AddRange(ApplicationSettings.DesktopSymbols.GetCategoryNamesAndCounts());
                 }
                 else
                 {
-                    result.Symbols.AddRange(DesktopSymbols.GetSymbols(e.Argument.ToString()));
+                    result.Symbols.AddRange(ApplicationSettings.DesktopSymbols.GetSymbols(e.Argument.ToString()));
                 }
 
                 // In async mode this runs off the UI thread, so the error dialog above also opens

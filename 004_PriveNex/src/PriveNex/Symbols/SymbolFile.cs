@@ -37,6 +37,7 @@ namespace PriveNex.Symbols
             Category = category;
             MemoryStream stream = new MemoryStream();
             Serialization.Serialize(symbol, stream);
+            stream.Position = 0;
 
             byte[] tempFile = new byte[stream.Length];
             stream.Read(tempFile, 0, Convert.ToInt32(stream.Length));
