@@ -323,10 +323,12 @@ namespace PriveNex.Tests
             ListView symbols = (ListView)list.Controls.Find("Symbols", true).Single();
             Assert.Equal(new[] { "Bed", "Chair" }, symbols.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
 
+            // Dragged, a symbol lands where it is dropped; double-clicked, in the middle of the pad.
             Symbol bed = ApplicationSettings.DesktopSymbols.GetSymbols("Furniture")[0].ReadSymbolFromDisk();
             pad.Drop(bed, 140, 70);
-            ContainerControl placed = Assert.Single(pad.Document.Controls.OfType<ContainerControl>());
-            Assert.Equal(new PointF(140, 70), placed.Location);
+            DraggingSymbolScreen.BeginDraggingSymbol(bed, pad, false);
+            ContainerControl[] placed = pad.Document.Controls.OfType<ContainerControl>().ToArray();
+            Assert.Equal(new[] { new PointF(140, 70), pad.VisibleCenterCoordinate }, placed.Select(p => p.Location).ToArray());
             Assert.Equal("Insert Symbol", pad.UndoDescriptions.First().Description);
         }
 

@@ -236,6 +236,9 @@ namespace PriveNex
                     printDocument.DocumentName = "PriveNex Sketch";
                     printDocument.PrintPage += PrintDocument_PrintPage;
                 }
+                // Mono's preview leaves its controller on the document, and a later preview would
+                // hand its pages to that one: each print starts with the standard controller.
+                printDocument.PrintController = null;
                 return printDocument;
             }
         }
@@ -387,7 +390,7 @@ namespace PriveNex
         /// Puts a graphic on the sketch centred on location and selects it; one larger than half
         /// the pad is made smaller.
         /// </summary>
-        private void Insert(IGraphic graphic, PointF location, string description)
+        internal void Insert(IGraphic graphic, PointF location, string description)
         {
             SaveUndoPoint(description);
             document.DeselectAll();
