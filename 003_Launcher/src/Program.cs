@@ -130,11 +130,11 @@ namespace Launcher
 
                     Trace.WriteLine("Running CMD: " + Application.StartupPath + "\\RS.App.exe " + parms);
 
-                    Process.Start(Application.StartupPath + @"\PriveNex.App.exe", parms);
+                    Process.Start(Path.Combine(Application.StartupPath, "PriveNex.App.exe"), parms);
                 }
                 else
                 {//Start PriveNex without any extra parameters
-                    Process.Start(Application.StartupPath + @"\PriveNex.App.exe");
+                    Process.Start(Path.Combine(Application.StartupPath, "PriveNex.App.exe"));
                 }
             }
             catch (Exception exe)

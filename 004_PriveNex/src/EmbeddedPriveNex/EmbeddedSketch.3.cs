@@ -57,7 +57,7 @@ namespace EmbeddedPriveNex
             this.Sidebar_Symbols = new TabPage();
             this.Symbols = new SymbolList();
             this.Sidebar_Labels = new TabPage();
-            this.Labels = new LabelList();
+            this.Labels = new PriveNex.Controls.LabelList();
             this.sideBar_Properties = new TabPage();
             this.SidebarImages = new System.Windows.Forms.ImageList(this.components);
             this.Tools = new ToolStrip();
@@ -315,12 +315,26 @@ namespace EmbeddedPriveNex
             this.StatusBar_Measurement.Size = new System.Drawing.Size(209, 29);
             this.StatusBar_Measurement.Text = "Standard (Feet && Inches)";
             // 
+            // StatusBar_Measurement_Metric
+            // 
+            this.StatusBar_Measurement_Metric.Name = "StatusBar_Measurement_Metric";
+            this.StatusBar_Measurement_Metric.Size = new System.Drawing.Size(289, 30);
+            this.StatusBar_Measurement_Metric.Text = "Metric";
+            this.StatusBar_Measurement_Metric.Click += new System.EventHandler(this.StatusBar_Measurement_Metric_Click);
+            // 
             // StatusBar_Measurement_Decimal
             // 
             this.StatusBar_Measurement_Decimal.Name = "StatusBar_Measurement_Decimal";
             this.StatusBar_Measurement_Decimal.Size = new System.Drawing.Size(289, 30);
             this.StatusBar_Measurement_Decimal.Text = "Standard (Decimal Feet)";
             this.StatusBar_Measurement_Decimal.Click += new System.EventHandler(this.StatusBar_Measurement_Decimal_Click);
+            // 
+            // StatusBar_Measurement_Standard
+            // 
+            this.StatusBar_Measurement_Standard.Name = "StatusBar_Measurement_Standard";
+            this.StatusBar_Measurement_Standard.Size = new System.Drawing.Size(289, 30);
+            this.StatusBar_Measurement_Standard.Text = "Standard (Feet && Inches)";
+            this.StatusBar_Measurement_Standard.Click += new System.EventHandler(this.StatusBar_Measurement_Standard_Click);
             // 
             // StatusBar_Precision_Label
             // 
@@ -634,7 +648,9 @@ namespace EmbeddedPriveNex
             // 
             // SidebarImages
             // 
-            this.SidebarImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("SidebarImages.ImageStream")));
+            this.SidebarImages.Images.Add(((System.Drawing.Image)(resources.GetObject("SidebarImages.Images"))));
+            this.SidebarImages.Images.Add(((System.Drawing.Image)(resources.GetObject("SidebarImages.Images1"))));
+            this.SidebarImages.Images.Add(((System.Drawing.Image)(resources.GetObject("SidebarImages.Images2"))));
             this.SidebarImages.TransparentColor = System.Drawing.Color.Transparent;
             this.SidebarImages.Images.SetKeyName(0, "Labels_Small.png");
             this.SidebarImages.Images.SetKeyName(1, "Symbols_Small.png");
@@ -1553,6 +1569,7 @@ namespace EmbeddedPriveNex
             this.MainMenu_Help_AboutPriveNex.Name = "MainMenu_Help_AboutPriveNex";
             this.MainMenu_Help_AboutPriveNex.Size = new System.Drawing.Size(266, 30);
             this.MainMenu_Help_AboutPriveNex.Text = "About PriveNex";
+            this.MainMenu_Help_AboutPriveNex.Click += new System.EventHandler(this.MainMenu_Help_AboutPriveNex_Click);
             // 
             // Editing
             // 

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using PriveNex;
 using PriveNex.Tools;
-using Util;
-using ServiceProvider;
-using PublicDomain;
 using Polygon;
 using Polygon.Decomposition;
 

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using PriveNex;
-using PriveNex.Util;
 using System.ServiceModel;
 
 namespace EmbeddedPriveNex

@@ -27,9 +27,18 @@ namespace PriveNex
             log.Text = "Log: " + file + Environment.NewLine
                 + "Tool: " + sketchPad.SketchTool + ", areas: " + sketchPad.Document.Areas.Count
                 + ", magnification: " + sketchPad.Magnification + Environment.NewLine + Environment.NewLine
-                + (File.Exists(file) ? File.ReadAllText(file) : "No errors were logged today.");
+                + GetDebugMessages();
 
             Controls.Add(log);
+        }
+
+        /// <summary>
+        /// Today's log of the errors PriveNex met.
+        /// </summary>
+        public static string GetDebugMessages()
+        {
+            string file = RSLogging.GetLogFile();
+            return File.Exists(file) ? File.ReadAllText(file) : "No errors were logged today.";
         }
     }
 }

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EmbeddedPriveNex;
+using PriveNex.App;
+using PriveNex.Tools;
+using Xunit;
+
+namespace PriveNex.Tests
+{
+    /// <summary>
+    /// PriveNex as its program starts it: the main window with the sketch control, and a file
+    /// given with "-open".
+    /// </summary>
+    [Collection("Settings")]
+    public class AppTests
+    {
+        private static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        private static string RoomFile()
+        {
+            Sketch sketch = new Sketch();
+            SketchTests.Room(sketch, 0, 0, 70, 84);
+            string file = Path.GetTempFileName();
+            sketch.Save(file);
+            return file;
+        }
+
+        /// <summary>
+        /// Shows the program's window for args until its start is done, closing each message box
+        /// shown meanwhile; returns their titles and texts and the number of areas on the sketch.
+        /// </summary>
+        private static int Start(string[] args, List<string> messages)
+        {
+            using (Form window = Program.CreateMainWindow(args))
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                EmbeddedSketch sketch = window.Controls.OfType<EmbeddedSketch>().Single();
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        // Mono's message box paints its text (MessageBoxForm.msgbox_text).
+                        FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        messages.Add(box.Text + ": " + (text == null ? null : text.GetValue(box)));
+                        box.BeginInvoke((Action)box.Close);
+                    }
+                };
+                timer.Start();
+                window.Show();
+                for (DateTime end = DateTime.Now.AddSeconds(3); DateTime.Now < end; )
+                    Application.DoEvents();
+                int areas = sketch.GetAreaCount();
+                window.Close();
+                return areas;
+            }
+        }
+
+        [Fact]
+        public void ProgramOpensTheFileGivenAtTheStart()
+        {
+            List<string> messages = new List<string>();
+            Assert.Equal(1, Start(new[] { "-open", RoomFile() }, messages));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void ToolButtonsSwitchTheSketchPadsTool()
+        {
+            using (EmbeddedSketch sketch = new EmbeddedSketch())
+            {
+                SketchPad pad = All(sketch).OfType<SketchPad>().Single();
+                ToolStrip tools = All(sketch).OfType<ToolStrip>().Single(t => t.Name == "Tools");
+                foreach (var button in new[] { Tuple.Create("Tools_Wall", SketchTools.ExteriorWall), Tuple.Create("Tools_InteriorWall", SketchTools.InteriorWall),
+                    Tuple.Create("Tools_Note", SketchTools.Note), Tuple.Create("Tools_Zoom", SketchTools.Zoom), Tuple.Create("Tools_Pointer", SketchTools.Pointer) })
+                {
+                    ToolStripButton item = (ToolStripButton)tools.Items[button.Item1];
+                    item.PerformClick();
+                    Assert.Equal(button.Item2, pad.SketchTool);
+                    Assert.Equal(new[] { item }, tools.Items.OfType<ToolStripButton>().Where(b => b.Checked));
+                }
+            }
+        }
+
+        [Fact]
+        public void OpenAtTheStartTellsWhyAFileIsNotShown()
+        {
+            string notes = Path.GetTempFileName();
+            File.WriteAllText(notes, "not a sketch");
+            List<string> messages = new List<string>();
+            Assert.Equal(0, Start(new[] { "-open", notes }, messages));
+            Assert.StartsWith("Cannot Open: ", Assert.Single(messages));
+
+            // Once the trial is over a sketch opens no more.
+            string installed = ApplicationSettings.DateInstalled, name = ApplicationSettings.DesktopUserName, serial = ApplicationSettings.DesktopSerialNumber;
+            try
+            {
+                ApplicationSettings.DateInstalled = DateTime.Now.AddDays(-16).ToLongDateString();
+                messages.Clear();
+                Assert.Equal(0, Start(new[] { "-open", RoomFile() }, messages));
+                Assert.Contains("PriveNex is not registered.", Assert.Single(messages));
+            }
+            finally
+            {
+                ApplicationSettings.DateInstalled = installed;
+                ApplicationSettings.DesktopUserName = name;
+                ApplicationSettings.DesktopSerialNumber = serial;
+            }
+        }
+    }
+}
