@@ -421,29 +421,14 @@ namespace EmbeddedPriveNex
 
         public void ComplexLayout()
         {
-            if (this.menuLayout != MenuLayouts.Complex) this.menuLayout = MenuLayouts.Complex;
+            // Placed as in SimpleLayout; the complex layout then shows the toolbars it hides.
+            SimpleLayout();
+            this.menuLayout = MenuLayouts.Complex;
 
-            this.Files_Open.Visible = true;
-            this.Files_Save.Visible = true;
-
-            // Placed as in SimpleLayout, each toolbar from the one before it; all stay shown.
             this.MainMenu.Visible = true;
             this.Files.Visible = true;
             this.Printing.Visible = true;
             this.Settings.Visible = true;
-            this.Editing.Visible = true;
-            this.Help.Visible = true;
-            this.Formatting.Visible = true;
-            this.Tools.Visible = true;
-
-            this.MainMenu.Location = new System.Drawing.Point(0, 0);
-            this.Files.Location = new System.Drawing.Point(0, this.MainMenu.Bottom);
-            this.Printing.Location = new System.Drawing.Point(this.Files.Right, this.MainMenu.Bottom);
-            this.Editing.Location = new System.Drawing.Point(this.Printing.Right, this.MainMenu.Bottom);
-            this.Formatting.Location = new System.Drawing.Point(this.Editing.Right, this.MainMenu.Bottom);
-            this.Help.Location = new System.Drawing.Point(this.Formatting.Right, this.MainMenu.Bottom);
-            this.Settings.Location = new System.Drawing.Point(0, this.Files.Bottom);
-            this.Tools.Location = new System.Drawing.Point(0, 0);
         }
 
         public MenuLayouts MenuLayout
