@@ -11,7 +11,7 @@ namespace PriveNex
     public partial class SketchPad
     {
         /// <summary>
-        /// Shows the sketch in file as Open does with the file chosen; a file that can't be read,
+        /// Shows the sketch in file (Open brings the file chosen here); a file that can't be read,
         /// or an unlicensed copy, gets the error message instead.
         /// </summary>
         public bool Open(string file)

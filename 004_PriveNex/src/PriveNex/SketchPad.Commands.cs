@@ -74,22 +74,7 @@ namespace PriveNex
                 CustomCode.GetCustomCode().AddOpenFileOptions(dialog);
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                     return false;
-                Sketch sketch;
-                try
-                {
-                    sketch = Sketch.OpenFromFile(dialog.FileName);
-                }
-                catch (Exception e)
-                {
-                    MessageBox.Show(this, e.Message, "Cannot Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return false;
-                }
-                if (sketch == null)
-                    return false;
-                Document = sketch;
-                fileName = dialog.FileName;
-                CenterAndFit();
-                return true;
+                return Open(dialog.FileName);
             }
         }
 
