@@ -367,14 +367,7 @@ namespace PriveNex
             {
                 corners.Add(ordered[ordered.Length - 1].End.Location);
             }
-            double sum = 0;
-            for (int i = 0; i < corners.Count; i++)
-            {
-                PointF a = corners[i];
-                PointF b = corners[(i + 1) % corners.Count];
-                sum += (double)a.X * b.Y - (double)b.X * a.Y;
-            }
-            return sum / 2 + arcs;
+            return Polygon.Decomposition.Polygon.SignedAreaOf(corners) + arcs;
         }
 
         public bool IsClockWise

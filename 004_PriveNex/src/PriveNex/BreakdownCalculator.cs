@@ -35,7 +35,7 @@ namespace PriveNex
                     corners.Add(line.Start.Location);
                 }
                 // The decomposer takes the corners clockwise on screen.
-                bool clockwise = Shoelace(corners) > 0;
+                bool clockwise = Polygon.Decomposition.Polygon.SignedAreaOf(corners) > 0;
                 if (!clockwise)
                 {
                     corners.Reverse();
@@ -68,18 +68,6 @@ namespace PriveNex
             }
             copy.DeselectAll();
             return new BreakdownResults(copy, breakdowns.ToArray());
-        }
-
-        private static double Shoelace(List<PointF> points)
-        {
-            double sum = 0;
-            for (int i = 0; i < points.Count; i++)
-            {
-                PointF a = points[i];
-                PointF b = points[(i + 1) % points.Count];
-                sum += (double)a.X * b.Y - (double)b.X * a.Y;
-            }
-            return sum;
         }
 
         /// <summary>

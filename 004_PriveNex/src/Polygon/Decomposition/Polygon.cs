@@ -181,7 +181,7 @@ namespace Polygon.Decomposition
             return Math.Sqrt(dx * dx + dy * dy);
         }
 
-        private static double SignedAreaOf(List<PointF> points)
+        internal static double SignedAreaOf(List<PointF> points)
         {
             double sum = 0;
             for (int i = 0; i < points.Count; i++)
