@@ -139,6 +139,8 @@ namespace RalnoVan.Core.IO.Tests
             {
                 WaitFor(() => player.HeadTime > Start.AddMilliseconds(300));
                 player.Pause();
+                // HeadTime leads: the head sweep catches up with it one step at a time.
+                Thread.Sleep(300);
                 player.SaveWindow(saved);
                 using (var reader = new DataReader(new DataFile(saved).CreateStream(false, true)))
                 {
