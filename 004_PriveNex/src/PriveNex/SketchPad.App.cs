@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Microsoft.Ink;
 
 namespace PriveNex
 {
@@ -34,11 +35,48 @@ namespace PriveNex
             return true;
         }
 
+        private InkCollector inkCollector;
+        private bool inking;
+
         /// <summary>
-        /// Whether the pad takes pen strokes (tablet mode) for the tools that read ink. The ink
-        /// stand-in here receives no strokes.
+        /// Whether the pad takes pen strokes (tablet mode) for the tools that read ink: while such
+        /// a tool is in use, what is drawn on the pad is collected as ink and handed to the tool
+        /// stroke by stroke, instead of as presses of the tool.
         /// </summary>
         [DefaultValue(false)]
-        public bool Inking { get; set; }
+        public bool Inking
+        {
+            get { return inking; }
+            set
+            {
+                inking = value;
+                if (inking && inkCollector == null)
+                {
+                    inkCollector = new InkCollector(this);
+                    inkCollector.Stroke += InkCollector_Stroke;
+                    ToolChanged += delegate { EnableInk(); };
+                }
+                EnableInk();
+            }
+        }
+
+        private void EnableInk()
+        {
+            if (inkCollector != null)
+                inkCollector.Enabled = inking && currentTool != null && currentTool.InkingSupported;
+        }
+
+        /// <summary>
+        /// True while the pad's drawing goes to the tool as ink.
+        /// </summary>
+        private bool TakesInk
+        {
+            get { return inkCollector != null && inkCollector.Enabled; }
+        }
+
+        private void InkCollector_Stroke(object sender, InkCollectorStrokeEventArgs e)
+        {
+            currentTool.HandleStroke(inkCollector, e.Stroke);
+        }
     }
 }
