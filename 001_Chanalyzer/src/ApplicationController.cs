@@ -554,12 +554,12 @@ namespace Chanalyzer
 		}
 
 		/// <summary>
-		/// Event subscriptions on the shared singletons stay in place after Dispose. Stop is called
-		/// on the shared device manager, which other users also rely on.
+		/// Stop is called on the shared device manager, which other users also rely on.
 		/// </summary>
 		public void Dispose() {
 			if (_deviceManager != null) {
 				_deviceManager.Stop();
+				UnregisterEvents();
 				_deviceManager = null;
 			}
 			if (_handlerProvider != null) {

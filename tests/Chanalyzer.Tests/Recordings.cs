@@ -57,7 +57,9 @@ namespace Chanalyzer.Tests
         public static ApplicationModel Open(string path)
         {
             Shell shell = new Shell();
-            new ApplicationController(shell).OpenFile(path);
+            // Disposed, so the controller no longer follows the shared device and file managers.
+            using (ApplicationController controller = new ApplicationController(shell))
+                controller.OpenFile(path);
             IFile file = shell.Opened.Find(f => f.FullName == Path.GetFullPath(path));
             Assert.NotNull(file);
             return new ApplicationModel(file.FullName, file.FileType);

@@ -115,7 +115,7 @@ namespace Chanalyzer.Tests
         }
 
         // The model reports from its own thread through Invoke, so the test thread keeps pumping.
-        static void Pump(Func<bool> condition)
+        internal static void Pump(Func<bool> condition)
         {
             for (int i = 0; i < 500 && !condition(); i++)
                 Pump(20);

@@ -7,15 +7,17 @@ namespace RalnoVan.WiSpy
 {
     /// <summary>
     /// Knows the analyzers and servers that are present and tells listeners when one comes or goes.
-    /// A transport registers each device it finds and unregisters it when it is gone. The USB and
-    /// network transports that Start, Stop, ConstructNetworkMonitor and ServerConnect drive come with
-    /// the live-capture work; until then those four do nothing, and a started manager has no
-    /// devices.
+    /// A transport registers each device it finds and unregisters it when it is gone. Start starts
+    /// the USB transport, an assembly of its own built on this one (UsbTransport), and Stop stops
+    /// it; the network transport that ConstructNetworkMonitor and ServerConnect drive is not built
+    /// yet, so those two do nothing.
     /// </summary>
     public class DeviceManager
     {
         private List<Device> _devices = new List<Device>();
         private List<IServerInfo> _servers = new List<IServerInfo>();
+        private const string UsbTransport = "RalnoVan.WiSpy.Usb.UsbTransport, RalnoVan.WiSpy.Usb";
+        private IDisposable _usb;
 
         public event EventHandler<DeviceEventArgs> DeviceRegistered;
         public event EventHandler<DeviceEventArgs> DeviceUnregistered;
@@ -34,10 +36,15 @@ namespace RalnoVan.WiSpy
 
         public void Start()
         {
+            if (_usb == null)
+                _usb = (IDisposable)Activator.CreateInstance(Type.GetType(UsbTransport, true), this);
         }
 
         public void Stop()
         {
+            if (_usb != null)
+                _usb.Dispose();
+            _usb = null;
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace RalnoVan.WiSpy
             ISweepSettings settings = device.SweepSettings;
             DataHeader header = new DataHeader();
             header.Hardware = (ushort)device.Version;
-            header.FrequencyOffsetKhz = (uint)(settings.StartFrequency / 1000);
+            header.FrequencyOffsetKhz = (uint)Math.Round(settings.StartFrequency / 1000);
             header.FrequencyResolutionHz = (uint)settings.FreqResolution;
             header.FrequencyPoints = (ushort)((settings.StopFrequency - settings.StartFrequency) / settings.FreqResolution + 1.001f);
             header.AmplitudeOffset = device.Capabilities.AmplitudeOffset;
