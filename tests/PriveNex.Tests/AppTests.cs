@@ -18,7 +18,7 @@ namespace PriveNex.Tests
     [Collection("Settings")]
     public class AppTests
     {
-        private static IEnumerable<Control> All(Control parent)
+        internal static IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
@@ -33,26 +33,35 @@ namespace PriveNex.Tests
         }
 
         /// <summary>
+        /// A started timer that closes each message box shown, adding its title and text to messages.
+        /// </summary>
+        internal static Timer MessageCloser(List<string> messages)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    // Mono's message box paints its text (MessageBoxForm.msgbox_text).
+                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    messages.Add(box.Text + ": " + (text == null ? null : text.GetValue(box)));
+                    box.BeginInvoke((Action)box.Close);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
         /// Shows the program's window for args until its start is done, closing each message box
         /// shown meanwhile; returns their titles and texts and the number of areas on the sketch.
         /// </summary>
-        private static int Start(string[] args, List<string> messages)
+        internal static int Start(string[] args, List<string> messages)
         {
             using (Form window = Program.CreateMainWindow(args))
-            using (Timer timer = new Timer { Interval = 50 })
+            using (MessageCloser(messages))
             {
                 EmbeddedSketch sketch = window.Controls.OfType<EmbeddedSketch>().Single();
-                timer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                    {
-                        // Mono's message box paints its text (MessageBoxForm.msgbox_text).
-                        FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                        messages.Add(box.Text + ": " + (text == null ? null : text.GetValue(box)));
-                        box.BeginInvoke((Action)box.Close);
-                    }
-                };
-                timer.Start();
                 window.Show();
                 for (DateTime end = DateTime.Now.AddSeconds(3); DateTime.Now < end; )
                     Application.DoEvents();

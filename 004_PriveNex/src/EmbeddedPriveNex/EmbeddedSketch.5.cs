@@ -459,6 +459,21 @@ namespace EmbeddedPriveNex
         }
 
         /// <summary>
+        /// Loads the web sketch sketchID from the web saving service at url as Open does; once
+        /// loaded, it is saved back there. A sketch that is not loaded (no service, its licence
+        /// refused) stays off the web.
+        /// </summary>
+        public bool OpenWebSketch(string url, string sketchID)
+        {
+            SketchPad.WebStorageURL = url;
+            SketchPad.Document.WebSketchID = sketchID;
+            if (SketchPad.Open())
+                return true;
+            SketchPad.WebStorageURL = "";
+            return false;
+        }
+
+        /// <summary>
         /// The sketch as a PriveNex file in base 64 text.
         /// </summary>
         public string SketchData

@@ -7,20 +7,15 @@ namespace PriveNex
     /// The parameters of a web start, as the query of the address PriveNex is started with
     /// (name=value pairs after '?', joined by '&amp;').
     /// </summary>
-    public class WebParseResults
-    {
-        public readonly Dictionary<string, string> Parameters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-    }
-
-    public static class ParseURL
+    internal static class ParseURL
     {
         /// <summary>
-        /// The parameters in url; an argument that is not such an address (a file name, "-open")
-        /// has none.
+        /// The parameters in url (WebParseResults is in WebConnection.cs); an argument that is not
+        /// such an address (a file name, "-open") has none.
         /// </summary>
-        public static WebParseResults ParseWeb(string url)
+        internal static WebParseResults ParseWeb(string url)
         {
-            WebParseResults results = new WebParseResults();
+            WebParseResults results = new WebParseResults { Parameters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) };
             int query = url.IndexOf('?');
             if (query < 0)
                 return results;

@@ -1,7 +1,5 @@
 using System;
 using System.Net.Cache;
-using PriveNex.Labels;
-using PriveNex.Layers;
 using PriveNex.RSWebSaving;
 using System.Web.Services.Protocols;
 using System.ServiceModel.Description;

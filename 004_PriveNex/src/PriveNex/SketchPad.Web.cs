@@ -2,13 +2,23 @@ namespace PriveNex
 {
     /// <summary>
     /// Open and save of a web sketch: it is loaded from and saved to the web storage service at
-    /// WebStorageURL through WebConnection. Built together with web saving (see README).
+    /// WebStorageURL through WebConnection. What fails (no service, the licence refused) is told
+    /// in a message.
     /// </summary>
     public partial class SketchPad
     {
         partial void OpenFromWeb(ref bool opened)
         {
-            WebSketchInfo info = PublicWebConnection.GetFromWeb(webStorageURL, document.WebSketchID, null);
+            WebSketchInfo info;
+            try
+            {
+                info = PublicWebConnection.GetFromWeb(webStorageURL, document.WebSketchID, null);
+            }
+            catch (System.Exception e)
+            {
+                System.Windows.Forms.MessageBox.Show(this, e.Message, "Cannot Open", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                return;
+            }
             Sketch sketch = info.Sketch;
             sketch.WebSketchID = info.WebSketchID;
             sketch.WebName = info.WebName;
@@ -28,7 +38,15 @@ namespace PriveNex
                 picture.Save(jpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
                 thumbnail = System.Convert.ToBase64String(jpeg.ToArray());
             }
-            new WebConnection().SaveToWeb(webStorageURL, document.WebSketchID, document.ToBase64String(), thumbnail);
+            try
+            {
+                new WebConnection().SaveToWeb(webStorageURL, document.WebSketchID, document.ToBase64String(), thumbnail);
+            }
+            catch (System.Exception e)
+            {
+                System.Windows.Forms.MessageBox.Show(this, e.Message, "Cannot Save", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                return;
+            }
             dirty = false;
         }
     }

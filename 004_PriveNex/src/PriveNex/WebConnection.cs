@@ -3,8 +3,6 @@ using System.IO;
 using System.Net;
 using System.Net.Cache;
 using System.Collections.Generic;
-using PriveNex.Labels;
-using PriveNex.Layers;
 using System.Diagnostics;
 using PriveNex.RSWebSaving;
 using System.Web.Services.Protocols;
@@ -22,7 +20,7 @@ namespace PriveNex
         private BackgroundWorker progressBackgroundWorker = null;
 
         private string[] licencingServers = new string[] {
-         "https://test.licensing.example/Licensing/WebServices/Setup.asmx/WebLicence" };
+         Properties.Settings.Default.PriveNex_SketchPad_Licensing_WebLicence };
 
         public WebConnection()
         {

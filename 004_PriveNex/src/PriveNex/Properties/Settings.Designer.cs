@@ -45,5 +45,22 @@ namespace PriveNex.Properties
                 return ((string)(this["PriveNex_SketchPad_RemoteStorage_RemoteStorage"]));
             }
         }
+        [global::System.Configuration.ApplicationScopedSetting()]
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://services.example/Setup.asmx")]
+        [global::System.Configuration.SpecialSetting(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        public string PriveNex_SketchPad_RSWebSaving_Setup {
+            get {
+                return ((string)(this["PriveNex_SketchPad_RSWebSaving_Setup"]));
+            }
+        }
+        [global::System.Configuration.ApplicationScopedSetting()]
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://test.licensing.example/Licensing/WebServices/Setup.asmx/WebLicence")]
+        public string PriveNex_SketchPad_Licensing_WebLicence {
+            get {
+                return ((string)(this["PriveNex_SketchPad_Licensing_WebLicence"]));
+            }
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System.CodeDom.Compiler;
 using System.ServiceModel;
 using System.Windows.Forms;
-using PriveNex.RSWebSetup;
 
 namespace PriveNex.RSWebSaving
 {
