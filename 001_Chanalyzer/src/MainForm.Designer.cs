@@ -166,11 +166,9 @@ namespace Chanalyzer
             this.openUSBMenuItem.Enabled = false;
             this.openUSBMenuItem.Text = FormLocalization.mainFormopenUSBMenuItem;
             this.openUSBMenuItem.Click += new System.EventHandler(this.openUSBMenuItem_Click);
-            // The network form and the remote hosts come with the network-device work.
-            this.iPSocketToolStripMenuItem.Enabled = false;
             this.iPSocketToolStripMenuItem.Text = FormLocalization.mainFormiPSocketToolStripMenuItem;
+            this.iPSocketToolStripMenuItem.Click += new System.EventHandler(this.iPSocketToolStripMenuItem_Click);
             this.recentRecordingsToolStripMenuItem.Text = FormLocalization.mainFormrecentRecordingsToolStripMenuItem;
-            this.recentRemoteHostsToolStripMenuItem.Enabled = false;
             this.recentRemoteHostsToolStripMenuItem.Text = FormLocalization.mainFormrecentRemoteHostsToolStripMenuItem;
             this.saveRecordingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.saveEntireRecordingToolStripMenuItem,

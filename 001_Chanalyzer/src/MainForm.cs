@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Net;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -25,6 +26,14 @@ namespace Chanalyzer
         /// </summary>
         private string _fileToOpen;
         private ToolStripMenuItem[] _recentFileMenuItems = new ToolStripMenuItem[Preferences.NUM_RECENT_FILES];
+        /// <summary>
+        /// The servers last registered by address, in the settings RecentEndPoint0-3.
+        /// </summary>
+        private ToolStripMenuItem[] _recentHostMenuItems = new ToolStripMenuItem[4];
+        /// <summary>
+        /// Whether the controller listens for remote devices, so servers connect as they register.
+        /// </summary>
+        private bool _listening;
 
         public MainForm()
         {
@@ -33,6 +42,12 @@ namespace Chanalyzer
             {
                 _recentFileMenuItems[i] = new ToolStripMenuItem(string.Empty, null, recentFileMenuItem_Click);
                 recentRecordingsToolStripMenuItem.DropDownItems.Add(_recentFileMenuItems[i]);
+            }
+            for (int i = 0; i < _recentHostMenuItems.Length; i++)
+            {
+                _recentHostMenuItems[i] = new ToolStripMenuItem(string.Empty, null, recentHostMenuItem_Click);
+                _recentHostMenuItems[i].Tag = i;
+                recentRemoteHostsToolStripMenuItem.DropDownItems.Add(_recentHostMenuItems[i]);
             }
 
             Preferences.LoadConfig();
@@ -45,6 +60,7 @@ namespace Chanalyzer
             WindowState = Settings.Default.WindowState;
 
             UpdateRecentFiles();
+            UpdateRecentHosts();
             _controller = new ApplicationController(this);
         }
 
@@ -200,6 +216,7 @@ namespace Chanalyzer
             if (Settings.Default.AutoListenForNetworkDevices)
             {
                 _controller.ListenForRemoteDevices();
+                _listening = true;
             }
             else
             {
@@ -299,6 +316,69 @@ namespace Chanalyzer
             recentRecordingsToolStripMenuItem.Enabled = any;
         }
 
+        private static object RecentHost(int slot, string part)
+        {
+            return Settings.Default["RecentEndPoint" + slot + part];
+        }
+
+        /// <summary>
+        /// The newest first, like the recent files.
+        /// </summary>
+        private void AddRecentHost(string address, int port)
+        {
+            int index = 0;
+            while (index < _recentHostMenuItems.Length - 1 && !(address == (string)RecentHost(index, "Address") && port == (int)RecentHost(index, "Port")))
+            {
+                index++;
+            }
+            for (; index > 0; index--)
+            {
+                foreach (string part in new string[] { "Address", "Port", "Time" })
+                {
+                    Settings.Default["RecentEndPoint" + index + part] = RecentHost(index - 1, part);
+                }
+            }
+            Settings.Default.RecentEndPoint0Address = address;
+            Settings.Default.RecentEndPoint0Port = port;
+            Settings.Default.RecentEndPoint0Time = DateTime.Now;
+            UpdateRecentHosts();
+        }
+
+        private void UpdateRecentHosts()
+        {
+            bool any = false;
+            for (int i = 0; i < _recentHostMenuItems.Length; i++)
+            {
+                // Unused slots hold the settings' defaults, port 0.
+                _recentHostMenuItems[i].Text = RecentHost(i, "Address") + ":" + RecentHost(i, "Port");
+                _recentHostMenuItems[i].Available = (int)RecentHost(i, "Port") != 0;
+                any |= _recentHostMenuItems[i].Available;
+            }
+            recentRemoteHostsToolStripMenuItem.Enabled = any;
+        }
+
+        /// <summary>
+        /// Its analyzers open in tabs; a server that cannot be reached gives an error message.
+        /// </summary>
+        private void RegisterServer(string address, int port)
+        {
+            try
+            {
+                if (!_listening)
+                {
+                    _controller.ListenForRemoteDevices();
+                    _listening = true;
+                }
+                _controller.RegisterServer(new ServerInfo(new IPEndPoint(IPAddress.Parse(address), port)));
+            }
+            catch (Exception e)
+            {
+                ShowErrorMessage(Localizer.GetString("Exception") + "{0}\r\n{1}", e.Message, address + ":" + port);
+                return;
+            }
+            AddRecentHost(address, port);
+        }
+
         /// <summary>
         /// Enables and checks the menu items from the selected tab when a menu opens.
         /// </summary>
@@ -348,6 +428,25 @@ namespace Chanalyzer
         private void openUSBMenuItem_Click(object sender, EventArgs e)
         {
             _controller.OpenDeviceCommand();
+        }
+
+        private void iPSocketToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (NetworkForm form = new NetworkForm())
+            {
+                form.Address = Settings.Default.RecentEndPoint0Address;
+                form.Port = Settings.Default.RecentEndPoint0Port;
+                if (form.ShowDialog(this) == DialogResult.OK)
+                {
+                    RegisterServer(form.Address, form.Port);
+                }
+            }
+        }
+
+        private void recentHostMenuItem_Click(object sender, EventArgs e)
+        {
+            int slot = (int)((ToolStripItem)sender).Tag;
+            RegisterServer((string)RecentHost(slot, "Address"), (int)RecentHost(slot, "Port"));
         }
 
         private void recentFileMenuItem_Click(object sender, EventArgs e)

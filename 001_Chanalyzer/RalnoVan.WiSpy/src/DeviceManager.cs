@@ -8,9 +8,8 @@ namespace RalnoVan.WiSpy
     /// <summary>
     /// Knows the analyzers and servers that are present and tells listeners when one comes or goes.
     /// A transport registers each device it finds and unregisters it when it is gone. Start starts
-    /// the USB transport, an assembly of its own built on this one (UsbTransport), and Stop stops
-    /// it; the network transport that ConstructNetworkMonitor and ServerConnect drive is not built
-    /// yet, so those two do nothing.
+    /// the USB transport, an assembly of its own built on this one (UsbTransport), and the network
+    /// monitor once it is constructed; Stop stops them and lets the connected servers go.
     /// </summary>
     public class DeviceManager
     {
@@ -18,6 +17,8 @@ namespace RalnoVan.WiSpy
         private List<IServerInfo> _servers = new List<IServerInfo>();
         private const string UsbTransport = "RalnoVan.WiSpy.Usb.UsbTransport, RalnoVan.WiSpy.Usb";
         private IDisposable _usb;
+        private NetworkMonitor _monitor;
+        private List<NetworkServer> _connections = new List<NetworkServer>();
 
         public event EventHandler<DeviceEventArgs> DeviceRegistered;
         public event EventHandler<DeviceEventArgs> DeviceUnregistered;
@@ -38,6 +39,8 @@ namespace RalnoVan.WiSpy
         {
             if (_usb == null)
                 _usb = (IDisposable)Activator.CreateInstance(Type.GetType(UsbTransport, true), this);
+            if (_monitor != null)
+                _monitor.Start();
         }
 
         public void Stop()
@@ -45,6 +48,16 @@ namespace RalnoVan.WiSpy
             if (_usb != null)
                 _usb.Dispose();
             _usb = null;
+            if (_monitor != null)
+                _monitor.Dispose();
+            _monitor = null;
+            List<NetworkServer> connections;
+            lock (_connections)
+            {
+                connections = new List<NetworkServer>(_connections);
+            }
+            foreach (NetworkServer connection in connections)
+                connection.Dispose();
         }
 
         /// <summary>
@@ -52,6 +65,8 @@ namespace RalnoVan.WiSpy
         /// </summary>
         public void ConstructNetworkMonitor(int port)
         {
+            if (_monitor == null)
+                _monitor = new NetworkMonitor(this, port);
         }
 
         public void RegisterDevice(Device device)
@@ -95,11 +110,44 @@ namespace RalnoVan.WiSpy
             EventsHelper.Fire(ServerRegistered, this, new ServerInfoEventArgs(server));
         }
 
+        public void UnregisterServer(IServerInfo server)
+        {
+            bool removed;
+            lock (_servers)
+            {
+                removed = _servers.Remove(server);
+            }
+            lock (_connections)
+            {
+                _connections.RemoveAll(connection => connection.Server.Equals(server));
+            }
+            if (removed)
+                EventsHelper.Fire(ServerUnregistered, this, new ServerInfoEventArgs(server));
+        }
+
         /// <summary>
-        /// Connects to a server and registers its analyzers.
+        /// Connects to a server and registers its analyzers. A server that cannot be reached is
+        /// unregistered and the error thrown.
         /// </summary>
         public void ServerConnect(IServerInfo server)
         {
+            NetworkServer connection;
+            try
+            {
+                connection = new NetworkServer(this, server);
+            }
+            catch
+            {
+                UnregisterServer(server);
+                throw;
+            }
+            lock (_connections)
+            {
+                _connections.Add(connection);
+            }
+            foreach (Device device in connection.Devices)
+                RegisterDevice(device);
+            connection.Start();
         }
     }
 }
