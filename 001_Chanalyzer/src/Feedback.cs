@@ -10,7 +10,7 @@ namespace Chanalyzer
     {
         internal static bool sendUserFeedback(string feedback, string email)
         {
-            WebRequest request = WebRequest.Create("http://www.feedback-site.example/feedback/chanalyzer");
+            WebRequest request = WebRequest.Create(Properties.Settings.Default.FeedbackUrl);
             request.Timeout = 3000;
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";

@@ -264,7 +264,7 @@ namespace Chanalyzer
             // 
             // helpToolStripMenuItem
             // 
-            // The help file, the support and survey pages and the About box come with their own work.
+            // Nothing names the help file or the support page, so the index, user's guide and online support stay disabled.
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.indexToolStripMenuItem,
             this.usersGuideToolStripMenuItem,
@@ -281,10 +281,10 @@ namespace Chanalyzer
             this.usersGuideToolStripMenuItem.Text = FormLocalization.mainFormusersGuideToolStripMenuItem;
             this.onlineSupportToolStripMenuItem.Enabled = false;
             this.onlineSupportToolStripMenuItem.Text = FormLocalization.mainFormonlineSupportToolStripMenuItem;
-            this.onlineSurveyToolStripMenuItem.Enabled = false;
             this.onlineSurveyToolStripMenuItem.Text = FormLocalization.mainFormonlineSurveyToolStripMenuItem;
-            this.aboutChanalyzerToolStripMenuItem.Enabled = false;
+            this.onlineSurveyToolStripMenuItem.Click += new System.EventHandler(this.onlineSurveyToolStripMenuItem_Click);
             this.aboutChanalyzerToolStripMenuItem.Text = FormLocalization.mainFormaboutChanalyzerToolStripMenuItem;
+            this.aboutChanalyzerToolStripMenuItem.Click += new System.EventHandler(this.aboutChanalyzerToolStripMenuItem_Click);
             // 
             // tabControl
             // 

@@ -581,6 +581,49 @@ namespace Chanalyzer
 
         #endregion
 
+        #region Help menu
+
+        private void onlineSurveyToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (FeedbackForm form = new FeedbackForm())
+            {
+                form.ShowDialog(this);
+            }
+        }
+
+        private void aboutChanalyzerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (AboutForm form = new AboutForm())
+            {
+                form.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Program.Main calls this once the window shows. When the next check is due (a day after
+        /// the last), asks the vendor's server for the latest version and offers it if it is newer
+        /// than this one and not the version the user chose to ignore.
+        /// </summary>
+        public void CheckForUpdate()
+        {
+            if (DateTime.Now < Settings.Default.NextUpdateCheck)
+            {
+                return;
+            }
+            Settings.Default.NextUpdateCheck = DateTime.Now.AddDays(1);
+            string latestVersion = Version.GetLatestVersion();
+            if (latestVersion.Length > 0 && Version.CompareVersions(latestVersion, Application.ProductVersion) > 0
+                && Version.CompareVersions(latestVersion, Settings.Default.IgnoreUpdateVersion) != 0)
+            {
+                using (CheckUpdateForm form = new CheckUpdateForm(latestVersion))
+                {
+                    form.ShowDialog(this);
+                }
+            }
+        }
+
+        #endregion
+
         #region Start page
 
         private void openRecordingLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

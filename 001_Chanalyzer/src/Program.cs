@@ -97,6 +97,7 @@ namespace Chanalyzer
                     {
                         form.OpenRecording(args[0]);
                     }
+                    form.Shown += delegate { form.CheckForUpdate(); };
 
                     try
                     {

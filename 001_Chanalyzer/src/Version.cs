@@ -73,7 +73,7 @@ namespace Chanalyzer
 			try
 			{
 				// Returns "" on a web error after showing it; callers must handle an empty string.
-				webVersion = GetWebPageText("http://www.vendor.example/chanalyzer/lite_version.txt", 15);
+				webVersion = GetWebPageText(Properties.Settings.Default.UpdateUrl + "lite_version.txt", 15);
 			}
 			catch (WebException web)
 			{

@@ -615,5 +615,25 @@ namespace Chanalyzer.Properties {
                 this["UpgradeHtmlFile"] = value;
             }
         }
+        
+        // The vendor's servers, read by Version.GetLatestVersion (its lite_version.txt) and
+        // Feedback.sendUserFeedback; the program's config points them at this machine.
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.vendor.example/chanalyzer/")]
+        public string UpdateUrl {
+            get {
+                return ((string)(this["UpdateUrl"]));
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.feedback-site.example/feedback/chanalyzer")]
+        public string FeedbackUrl {
+            get {
+                return ((string)(this["FeedbackUrl"]));
+            }
+        }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the maker's update service, which 005_UpdaterV3 calls: the SOAP operation
-// GetLatestVersion of "services.asmx" and the download of the update package it names.
+// GetLatestVersion of "services.asmx" and the download of the update package it names; also for
+// Chanalyzer's vendor servers: the version file (any path ending "_version.txt") and the survey
+// form (a form POST, printed and echoed).
 // It offers the version given on its command line and packs the files of the given folder,
 // on each download, as the package (gzip of a serialized PriveNex.Automatic_Updates.UpdatePackage).
 using System;
@@ -10,6 +12,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security;
 using System.Text;
 using System.Threading;
+using System.Web;
 using System.Xml;
 using PriveNex.Automatic_Updates;
 
@@ -56,7 +59,15 @@ namespace UpdateService
                     try
                     {
                         byte[] body;
-                        if (context.Request.HttpMethod == "POST")
+                        if (context.Request.ContentType == "application/x-www-form-urlencoded")
+                        {
+                            // Chanalyzer's survey (Feedback.sendUserFeedback): the fields received, as a page.
+                            string form = HttpUtility.UrlDecode(new StreamReader(context.Request.InputStream).ReadToEnd());
+                            Console.WriteLine("Survey response: " + form);
+                            body = Encoding.UTF8.GetBytes("<html><body>Received: " + SecurityElement.Escape(form) + "</body></html>");
+                            context.Response.ContentType = "text/html; charset=utf-8";
+                        }
+                        else if (context.Request.HttpMethod == "POST")
                         {
                             XmlDocument request = new XmlDocument();
                             request.Load(context.Request.InputStream);
@@ -64,6 +75,11 @@ namespace UpdateService
                             string url = new Version(latestVersion) > new Version(current) ? root + "update.package" : "";
                             body = Encoding.UTF8.GetBytes(string.Format(Response, SecurityElement.Escape(latestVersion), SecurityElement.Escape(helpUrl), url));
                             context.Response.ContentType = "text/xml; charset=utf-8";
+                        }
+                        else if (context.Request.Url.AbsolutePath.EndsWith("_version.txt"))
+                        {
+                            // Chanalyzer's update check (Version.GetLatestVersion) reads the plain version.
+                            body = Encoding.UTF8.GetBytes(latestVersion);
                         }
                         else if (context.Request.Url.AbsolutePath == "/update.package")
                         {
