@@ -698,9 +698,12 @@ namespace Chanalyzer
 		/// </summary>
 		public void Close()
 		{
-			// This only sets the flag. freeResources() checks it later and does nothing unless it
-			// is set.
 			_closing = true;
+			// A network scan still running ends with the view, so it no longer reports to it.
+			if (_scanThread != null && _scanThread.IsAlive)
+			{
+				StopScanning();
+			}
 		}
 
 		public void OnDisplayOptionsChanged()

@@ -963,6 +963,11 @@ namespace Chanalyzer
             SaveRecording(false);
         }
 
+        private void sendToLibraryButton_Click(object sender, EventArgs e)
+        {
+            SendRecordingToLibrary();
+        }
+
         private void spectralView_MouseEnter(object sender, EventArgs e)
         {
             if (!WifiReportVisible && !ZigbeeReportVisible)

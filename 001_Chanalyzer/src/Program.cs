@@ -140,7 +140,7 @@ namespace Chanalyzer
                         "\r\n\r\n[WinVer]\r\n" +
                         Environment.OSVersion.VersionString +
                         "\r\n\r\n[Platform]\r\n" +
-                        Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE").ToString() +
+                        Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE") +
                         "\r\n\r\n[StackTrace]\r\n" +
                         e.UnhandledException +
                         "\r\n\r\n"
@@ -168,7 +168,7 @@ namespace Chanalyzer
                             Environment.OSVersion.VersionString +
                             "\r\n\r\n" +
                             "[Platform]\r\n" +
-                            Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE").ToString() +
+                            Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE") +
                             "\r\n\r\n" +
                             "[StackTrace]\r\n" +
                             e.UnhandledException +
@@ -215,7 +215,7 @@ namespace Chanalyzer
                                 Environment.OSVersion.VersionString +
                                 "\r\n\r\n" +
                                 "[Platform]\r\n" +
-                                Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE").ToString() +
+                                Environment.GetEnvironmentVariable("PROCESSOR_ARCHITECTURE") +
                                 "\r\n\r\n" +
                                 "[StackTrace]\r\n" +
                                 e.UnhandledException +
