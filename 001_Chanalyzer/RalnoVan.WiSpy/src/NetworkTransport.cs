@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -51,7 +52,8 @@ namespace RalnoVan.WiSpy
 
     /// <summary>
     /// Hears servers announce themselves on a UDP port and registers each at the address it was
-    /// heard from. Other programs on this computer may listen on the same port.
+    /// heard from; a server on this computer at loopback, the address it is registered at by hand,
+    /// so it is one server either way. Other programs on this computer may listen on the same port.
     /// </summary>
     internal class NetworkMonitor : IDisposable
     {
@@ -105,7 +107,8 @@ namespace RalnoVan.WiSpy
                     {
                         try
                         {
-                            _manager.RegisterServer(new ServerInfo(new IPEndPoint(sender.Address, port)));
+                            IPAddress address = IsLocal(sender.Address) ? IPAddress.Loopback : sender.Address;
+                            _manager.RegisterServer(new ServerInfo(new IPEndPoint(address, port)));
                         }
                         catch (Exception)
                         {
@@ -120,6 +123,19 @@ namespace RalnoVan.WiSpy
             catch (ObjectDisposedException)
             {
             }
+        }
+
+        private static bool IsLocal(IPAddress address)
+        {
+            foreach (NetworkInterface nic in NetworkInterface.GetAllNetworkInterfaces())
+            {
+                foreach (UnicastIPAddressInformation unicast in nic.GetIPProperties().UnicastAddresses)
+                {
+                    if (unicast.Address.Equals(address))
+                        return true;
+                }
+            }
+            return false;
         }
     }
 
