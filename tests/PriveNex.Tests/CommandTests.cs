@@ -333,6 +333,14 @@ namespace PriveNex.Tests
         }
 
         [Fact]
+        public void SymbolFileGivesBackALargeSymbolWhole()
+        {
+            byte[] data = new byte[700000];
+            new Random(1).NextBytes(data);
+            Assert.Equal(data, new SymbolFile("Photo", "Pictures", data).File);
+        }
+
+        [Fact]
         public void ViewAndInsertCommands()
         {
             TestPad pad = new TestPad();

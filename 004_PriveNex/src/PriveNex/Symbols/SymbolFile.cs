@@ -74,15 +74,15 @@ namespace PriveNex.Symbols
         public static byte[] Decompress(byte[] gzBuffer)
         {
             MemoryStream buffer = new MemoryStream();
-            int dataLength = BitConverter.ToInt32(gzBuffer, 0);
             buffer.Write(gzBuffer, 0, gzBuffer.Length);
 
-            byte[] decompressedBuffer = new byte[dataLength];
+            // Compress writes no length in front, so the data is read to its end.
+            MemoryStream decompressedBuffer = new MemoryStream();
 
             buffer.Position = 0;
             GZipStream gz = new GZipStream(buffer, CompressionMode.Decompress);
-            gz.Read(decompressedBuffer, 0, decompressedBuffer.Length);
-            return decompressedBuffer;
+            gz.CopyTo(decompressedBuffer);
+            return decompressedBuffer.ToArray();
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
