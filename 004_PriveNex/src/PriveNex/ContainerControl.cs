@@ -188,11 +188,7 @@ namespace PriveNex
 
         public void RotateBy(PointF origin, float degrees)
         {
-            PointF[] p = new PointF[] { location };
-            Matrix turn = new Matrix();
-            turn.RotateAt(degrees, origin);
-            turn.TransformPoints(p);
-            Location = p[0];
+            Location = Rotator.RotatePoint(location, origin, (float)Math.ConvertDegreesToRadians(degrees));
             Rotation = rotation + degrees;
         }
 
