@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Chanalyzer;
 using Chanalyzer.Properties;
 using Xunit;
+using static Chanalyzer.Tests.Steps;
 
 namespace Chanalyzer.Tests
 {
@@ -116,20 +116,6 @@ namespace Chanalyzer.Tests
             show();
             timer.Stop();
             return seen;
-        }
-
-        static int FreePort()
-        {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            return port;
-        }
-
-        static ToolStripItem MenuItem(Form form, string text)
-        {
-            return form.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(menu => menu.DropDownItems.Cast<ToolStripItem>()).Single(item => item.Text == text);
         }
     }
 }

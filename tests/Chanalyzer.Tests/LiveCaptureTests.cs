@@ -8,6 +8,7 @@ using RalnoVan.Utils;
 using RalnoVan.WiSpy;
 using Xunit;
 using static Chanalyzer.Tests.ViewerTabTests;
+using static Chanalyzer.Tests.Steps;
 
 namespace Chanalyzer.Tests
 {
@@ -58,20 +59,10 @@ namespace Chanalyzer.Tests
         [Fact]
         public void AnUnsupportedModelGetsTheUpgradeNoticeAndIsUnregistered()
         {
-            string shown = null;
-            Timer closer = new Timer { Interval = 100 };
-            closer.Tick += delegate
+            MainForm plugged = null;
+            string shown = ClosingMessages(() => plugged = Plugged("WiSpy_900x"));
+            using (MainForm form = plugged)
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm)).ToList())
-                {
-                    shown = box.Text;
-                    box.Close();
-                }
-            };
-            closer.Start();
-            using (MainForm form = Plugged("WiSpy_900x"))
-            {
-                closer.Stop();
                 Assert.Equal(FormLocalization.mainFormUpgradePanelupgradeDownloadLabel, shown);
                 Assert.Empty(form.Views);
                 Assert.Empty(Singleton<DeviceManager>.Instance.Devices);
@@ -98,11 +89,6 @@ namespace Chanalyzer.Tests
         static Control Control(Form form, string name)
         {
             return form.Controls.Find(name, true).Single();
-        }
-
-        static ToolStripItem MenuItem(Form form, string text)
-        {
-            return form.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(menu => menu.DropDownItems.Cast<ToolStripItem>()).Single(item => item.Text == text);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Chanalyzer;
 using Xunit;
+using static Chanalyzer.Tests.Steps;
 
 // The main window joins the shared file manager like every controller the tests make, so a window
 // open while another test adds a file would take that file too: the tests run one at a time.
@@ -54,23 +55,12 @@ namespace Chanalyzer.Tests
             using (MainForm form = new MainForm())
             {
                 form.Show();
-                string shown = null;
-                Timer closer = new Timer { Interval = 100 };
-                closer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
-                    {
-                        shown = box.Text;
-                        box.Close();
-                    }
-                };
-                closer.Start();
                 // A hang ends the run (and so fails it) instead of stalling it.
+                string shown;
                 using (new System.Threading.Timer(delegate { Environment.Exit(1); }, null, 30000, -1))
                 {
-                    form.OpenRecording(path);
+                    shown = ClosingMessages(() => form.OpenRecording(path));
                 }
-                closer.Stop();
                 Assert.Equal("Error", shown);
                 Assert.Empty(form.Views);
                 form.Close();

@@ -1,7 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Chanalyzer;
 using Chanalyzer.Properties;
@@ -9,6 +7,7 @@ using RalnoVan.Core.IO;
 using RalnoVan.WiSpy.Server;
 using Xunit;
 using static Chanalyzer.Tests.ViewerTabTests;
+using static Chanalyzer.Tests.Steps;
 
 namespace Chanalyzer.Tests
 {
@@ -81,20 +80,6 @@ namespace Chanalyzer.Tests
             answer.Stop();
             Settings.Default.BroadcastPort = broadcastPort;
             return shown;
-        }
-
-        static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
-        static ToolStripItem MenuItem(Form form, string text)
-        {
-            return form.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(menu => menu.DropDownItems.Cast<ToolStripItem>()).Single(item => item.Text == text);
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Chanalyzer;
 using Xunit;
 using static Chanalyzer.Tests.ViewerTabTests;
+using static Chanalyzer.Tests.Steps;
 
 namespace Chanalyzer.Tests
 {
@@ -81,19 +82,7 @@ namespace Chanalyzer.Tests
                 form.OpenRecording(Recordings.Write(300));
                 form.Show();
                 ((ViewerTab)form.Views.Single()).Viewer.SelectedSideBarTabIndex = 3;
-                string shown = null;
-                Timer closer = new Timer { Interval = 100 };
-                closer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
-                    {
-                        shown = box.Text;
-                        box.Close();
-                    }
-                };
-                closer.Start();
-                ((Button)Find(form, "sendToFriendButton")).PerformClick();
-                closer.Stop();
+                string shown = ClosingMessages(() => ((Button)Find(form, "sendToFriendButton")).PerformClick());
                 Assert.Equal(Localizer.GetString("WiSpyRecording"), shown);
                 form.Close();
             }
