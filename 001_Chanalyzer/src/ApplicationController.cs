@@ -135,6 +135,22 @@ namespace Chanalyzer
 			// file already known gets a further view on the same file object.
 			if (dataFile == null)
 			{
+				// A version 2 recording is first converted to the current format in place, the
+				// original kept beside it as a backup. A file that cannot be read is left for its view
+				// to report.
+				try
+				{
+					RecordingUpdater updater = new RecordingUpdater(fileName, fileName + ".bak");
+					if (updater.fileVersion == 2)
+					{
+						updater.Update();
+					}
+					else
+					{
+						updater.Close();
+					}
+				}
+				catch {}
 				dataFile = new DataFile(fileName);
 				_fileManager.AddFile(dataFile);
 			}
@@ -242,6 +258,18 @@ namespace Chanalyzer
 				}
 				RebuildDevice(device);
 			}
+		}
+
+		/// <summary>
+		/// Whether the device of a view can sweep a whole band: the band lies within the device's
+		/// frequency range.
+		/// </summary>
+		public bool CanConfigureHardware(string fileName, HardwareConfigurations configuration)
+		{
+			Device device = FindDeviceFromFileName(fileName);
+			PresetConfig band = SweepSettingsFactory.Bands[(int)configuration];
+			return (device != null) && (band.StartFrequencyMhz * 1e6f >= device.Capabilities.MinFrequency)
+				&& (band.StopFrequencyMhz * 1e6f <= device.Capabilities.MaxFrequency);
 		}
 
 		/// <summary>

@@ -412,6 +412,10 @@ namespace Chanalyzer
             timeBarToolStripMenuItem.Checked = tab.TimeFrameLocked;
             // Only a live, configurable device has a hardware configuration.
             hardwareConfigurationToolStripMenuItem.Enabled = tab.SweepSettings != null;
+            foreach (ToolStripItem item in hardwareConfigurationToolStripMenuItem.DropDownItems)
+            {
+                item.Enabled = _controller.CanConfigureHardware(tab.FileName, (ApplicationController.HardwareConfigurations)item.Tag);
+            }
         }
 
         #region File menu

@@ -105,6 +105,8 @@ namespace Chanalyzer
                 {
                     _freqPoints = _data.FreqPts;
                     _rssiPoints = _data.AmplitudePts;
+                    // Clamped as OnNoiseFloorChanged clamps it, for a model with fewer levels.
+                    _maxRssiInScale = Math.Min(_maxRssiInScale, _rssiPoints - 1);
                     _spectralColors = new Color[_rssiPoints];
                     _timeControl = _data.TimeControl;
 
@@ -172,7 +174,7 @@ namespace Chanalyzer
             set
             {
                 // The setter does nothing until a DataModel has sized _spectralColors. The
-                // _maxRssiInScale value must not exceed _rssiPoints, or the loops below write past
+                // _maxRssiInScale value is kept below _rssiPoints, so the loops below stay inside
                 // the array.
                 if (value < DataViewer.ColorSchemes.COLORSCHEME_MAX && _rssiPoints > 0)
                 {

@@ -141,41 +141,6 @@ namespace Chanalyzer.Tests
         }
 
         [Fact]
-        public void RecordingUpdaterConvertsAVersion2Recording()
-        {
-            // Version 2: 8816-byte header (u32 version, u16 device, u16 step kHz, u32 start and stop
-            // kHz), then sweeps of an 8-byte time and one signed dBm byte per point.
-            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".wsr");
-            using (var writer = new BinaryWriter(File.Create(path)))
-            {
-                writer.Write(new byte[] { 0, 0, 0, 2, 0, 1, 0x03, 0xE8 });
-                writer.Write(System.Net.IPAddress.HostToNetworkOrder(2400000));
-                writer.Write(System.Net.IPAddress.HostToNetworkOrder(2483000));
-                writer.Write(new byte[8816 - 16]);
-                for (int i = 0; i < 50; i++)
-                {
-                    writer.Write(System.Net.IPAddress.HostToNetworkOrder((int)(Start.AddSeconds(i) - SweepData.Epoch).TotalSeconds));
-                    writer.Write(0);
-                    writer.Write(Enumerable.Range(0, Points).Select(p => (byte)(sbyte)(p == 30 ? -40 : -110)).ToArray());
-                }
-            }
-
-            Assert.True(new RecordingUpdater(path).Update());
-
-            ApplicationModel model = Open(path);
-            Assert.Equal(3u, model.FileVersion);
-            Assert.Equal(2400f, model.FreqOffsetMhz);
-            Assert.Equal(1f, model.FreqResMhz);
-            Assert.Equal(Points, model.FreqPts);
-            Assert.Equal(-110f, model.AmplitudeOffset);
-            Assert.Equal(Start.AddSeconds(49), model.FileEndTime);
-            WaitFor(() => model.SweepsInView > 0);
-            Assert.Equal(-40f, model.RssiToDbm(model.CurrentRssi[30]));
-            Assert.Equal(-110f, model.RssiToDbm(model.CurrentRssi[31]));
-            model.Close();
-        }
-
-        [Fact]
         public void WifiAndZigbeeStatisticsGradeTheBusyChannelsDown()
         {
             ApplicationModel model = Open(Write(600));

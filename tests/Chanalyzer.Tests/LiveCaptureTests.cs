@@ -57,6 +57,24 @@ namespace Chanalyzer.Tests
         }
 
         [Fact]
+        public void HardwareConfigurationOffersOnlyTheAnalyzersBandsAndRestartsTheTabOnOne()
+        {
+            using (MainForm form = Plugged("WiSpyDBx"))
+            {
+                ToolStripMenuItem bands = (ToolStripMenuItem)MenuItem(form, FormLocalization.mainFormhardwareConfigurationToolStripMenuItem);
+                ((ToolStripMenuItem)bands.OwnerItem).ShowDropDown();
+                // The DBx sweeps 2.4 and 5 GHz, not the 900 MHz bands.
+                Assert.Equal(new[] { false, false, true, true, true, true, true }, bands.DropDownItems.Cast<ToolStripItem>().Select(item => item.Enabled));
+                bands.DropDownItems[4].PerformClick();
+
+                ViewerTab rebuilt = (ViewerTab)form.Views.Single();
+                Assert.Equal(5150f, rebuilt.Viewer.DataModel.FreqOffsetMhz);
+                Assert.Equal(5250, Math.Round(rebuilt.SweepSettings.StopFrequency / 1e6));
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void AnUnsupportedModelGetsTheUpgradeNoticeAndIsUnregistered()
         {
             MainForm plugged = null;

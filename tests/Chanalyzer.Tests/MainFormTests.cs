@@ -4,8 +4,10 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Chanalyzer;
+using RalnoVan.Core.IO;
 using Xunit;
 using static Chanalyzer.Tests.Steps;
+using static Chanalyzer.Tests.Recordings;
 
 // The main window joins the shared file manager like every controller the tests make, so a window
 // open while another test adds a file would take that file too: the tests run one at a time.
@@ -28,6 +30,49 @@ namespace Chanalyzer.Tests
                 Assert.Equal(path, Preferences.RecentFiles[0]);
                 form.Close();
                 Assert.Empty(form.Views);
+            }
+        }
+
+        [Fact]
+        public void AVersion2RecordingOpensConvertedToTheCurrentFormatAndItsOriginalIsKept()
+        {
+            // Version 2: 8816-byte header (u32 version, u16 device, u16 step kHz, u32 start and stop
+            // kHz), then sweeps of an 8-byte time and one signed dBm byte per point.
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".wsr");
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                writer.Write(new byte[] { 0, 0, 0, 2, 0, 1, 0x03, 0xE8 });
+                writer.Write(System.Net.IPAddress.HostToNetworkOrder(2400000));
+                writer.Write(System.Net.IPAddress.HostToNetworkOrder(2483000));
+                writer.Write(new byte[8816 - 16]);
+                for (int i = 0; i < 50; i++)
+                {
+                    writer.Write(System.Net.IPAddress.HostToNetworkOrder((int)(Start.AddSeconds(i) - SweepData.Epoch).TotalSeconds));
+                    writer.Write(0);
+                    writer.Write(Enumerable.Range(0, Points).Select(p => (byte)(sbyte)(p == 30 ? -40 : -110)).ToArray());
+                }
+            }
+            byte[] original = File.ReadAllBytes(path);
+
+            using (MainForm form = new MainForm())
+            {
+                // As Program.Main does with the command line's file.
+                form.OpenRecording(path);
+                form.Show();
+                ViewerTab tab = (ViewerTab)form.Views.Single();
+                ApplicationModel model = tab.Viewer.DataModel;
+                Assert.Equal(3u, model.FileVersion);
+                Assert.Equal(2400f, model.FreqOffsetMhz);
+                Assert.Equal(1f, model.FreqResMhz);
+                Assert.Equal(Points, model.FreqPts);
+                Assert.Equal(-110f, model.AmplitudeOffset);
+                Assert.Equal(Start.AddSeconds(49), model.FileEndTime);
+                Assert.Empty(tab.Notes);
+                ViewerTabTests.Pump(() => tab.ViewHeadTime > Start.AddSeconds(1));
+                Assert.Equal(-40f, model.RssiToDbm(model.CurrentRssi[30]));
+                Assert.Equal(-110f, model.RssiToDbm(model.CurrentRssi[31]));
+                Assert.Equal(original, File.ReadAllBytes(path + ".bak"));
+                form.Close();
             }
         }
 

@@ -48,39 +48,54 @@ namespace RalnoVan.WiSpy
             return CreateSettingsFromPresetConfig(capabilities, new PresetConfig(name, center5 - 10, center5 + 10.1f, 104, 140, 4));
         }
 
+        /// <summary>
+        /// The whole bands, in the order of View > Hardware Configuration's items (the program's
+        /// HardwareConfigurations).
+        /// </summary>
+        public static readonly PresetConfig[] Bands =
+        {
+            new PresetConfig("862-870 MHz SRD Band", 862, 870.2f, 38, 53.4f, 4),
+            new PresetConfig("902-928 MHz ISM Band", 902, 928, 102, 125, 4),
+            new PresetConfig("Channels 1-14", 2400f, 2495, 372.8f, 420f, 4),
+            new PresetConfig("Full 5 GHz Band", 5160, 5835, 1497.07f, 428, 4),
+            new PresetConfig("UNII-1 Band", 5150, 5250, 375, 428, 4),
+            new PresetConfig("UNII-2 Band", 5250, 5350, 375, 428, 4),
+            new PresetConfig("UNII-3 Band", 5725, 5835, 375, 428, 4)
+        };
+
         public static ISweepSettings Create850BandSettings(DeviceCapabilities capabilities)
         {
-            return CreateSettingsFromPresetConfig(capabilities, new PresetConfig("862-870 MHz SRD Band", 862, 870.2f, 38, 53.4f, 4));
+            return CreateSettingsFromPresetConfig(capabilities, Bands[0]);
         }
 
         public static ISweepSettings Create915BandSettings(DeviceCapabilities capabilities)
         {
-            return CreateSettingsFromPresetConfig(capabilities, new PresetConfig("902-928 MHz ISM Band", 902, 928, 102, 125, 4));
+            return CreateSettingsFromPresetConfig(capabilities, Bands[1]);
         }
 
         public static ISweepSettings Create24FullBandSettings(DeviceCapabilities capabilities)
         {
-            return CreateSettingsFromPresetConfig(capabilities, new PresetConfig("Channels 1-14", 2400f, 2495, 372.8f, 420f, 4));
+            return CreateSettingsFromPresetConfig(capabilities, Bands[2]);
         }
 
         public static ISweepSettings Create5FullBandSettings(DeviceCapabilities capabilities)
         {
-            return CreateSettingsFromPresetConfig(capabilities, new PresetConfig("Full 5 GHz Band", 5160, 5835, 1497.07f, 428, 4));
+            return CreateSettingsFromPresetConfig(capabilities, Bands[3]);
         }
 
         public static ISweepSettings CreateUni1BandSettings(DeviceCapabilities capabilities)
         {
-            return CreateSettingsFromPresetConfig(capabilities, new PresetConfig("UNII-1 Band", 5150, 5250, 375, 428, 4));
+            return CreateSettingsFromPresetConfig(capabilities, Bands[4]);
         }
 
         public static ISweepSettings CreateUni2BandSettings(DeviceCapabilities capabilities)
         {
-            return CreateSettingsFromPresetConfig(capabilities, new PresetConfig("UNII-2 Band", 5250, 5350, 375, 428, 4));
+            return CreateSettingsFromPresetConfig(capabilities, Bands[5]);
         }
 
         public static ISweepSettings CreateUni3BandSettings(DeviceCapabilities capabilities)
         {
-            return CreateSettingsFromPresetConfig(capabilities, new PresetConfig("UNII-3 Band", 5725, 5835, 375, 428, 4));
+            return CreateSettingsFromPresetConfig(capabilities, Bands[6]);
         }
     }
 }
