@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -30,6 +31,14 @@ namespace PriveNex.Tests
             string file = Path.GetTempFileName();
             sketch.Save(file);
             return file;
+        }
+
+        /// <summary>
+        /// Clicks the program's menu item or toolbar button of that name.
+        /// </summary>
+        internal static void Click(EmbeddedSketch program, string name)
+        {
+            ((ToolStripItem)Answers.Field(program, name)).PerformClick();
         }
 
         /// <summary>
@@ -93,6 +102,38 @@ namespace PriveNex.Tests
                     item.PerformClick();
                     Assert.Equal(button.Item2, pad.SketchTool);
                     Assert.Equal(new[] { item }, tools.Items.OfType<ToolStripButton>().Where(b => b.Checked));
+                }
+            }
+        }
+
+        [Fact]
+        public void ToolsAndFormatMenuItemsDoWhatTheirToolbarButtonsDo()
+        {
+            using (EmbeddedSketch program = new EmbeddedSketch())
+            {
+                SketchPad pad = All(program).OfType<SketchPad>().Single();
+                foreach (var item in new[] { Tuple.Create("circleToolStripMenuItem", "Tools_Circle", SketchTools.Circle), Tuple.Create("rectangleToolStripMenuItem", "Tools_Rectangle", SketchTools.Rectangle),
+                    Tuple.Create("rulerToolStripMenuItem", "Tools_Ruler", SketchTools.Ruler), Tuple.Create("zoomToolStripMenuItem", "Tools_Zoom", SketchTools.Zoom) })
+                {
+                    Click(program, item.Item1);
+                    Assert.Equal(item.Item3, pad.SketchTool);
+                    Assert.True(((ToolStripButton)Answers.Field(program, item.Item2)).Checked);
+                }
+
+                // Format's items restyle the selected label, and the toolbar shows its style.
+                Label label = SketchTests.Room(pad.Document, 0, 0, 70, 70).NameLabel;
+                label.Select();
+                FontStyle style = label.Font.Style;
+                foreach (var format in new[] { Tuple.Create("Bold", FontStyle.Bold), Tuple.Create("Italics", FontStyle.Italic), Tuple.Create("Underline", FontStyle.Underline) })
+                {
+                    Click(program, "MainMenu_Format_" + format.Item1);
+                    Assert.Equal(label.Font.Style.HasFlag(format.Item2), ((ToolStripButton)Answers.Field(program, "Formatting_" + format.Item1)).Checked);
+                }
+                Assert.Equal(style ^ (FontStyle.Bold | FontStyle.Italic | FontStyle.Underline), label.Font.Style);
+                using (Answers answers = new Answers())
+                {
+                    Click(program, "MainMenu_Format_TextColor");
+                    Assert.Equal(new[] { "Color" }, answers.Seen);
                 }
             }
         }

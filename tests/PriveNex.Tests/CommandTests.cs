@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using EmbeddedPriveNex;
 using PriveNex.Controls;
 using PriveNex.Symbols;
 using Xunit;
@@ -14,13 +17,15 @@ namespace PriveNex.Tests
     /// <summary>
     /// Answers the dialogs the program's commands open, as a user would: a file dialog gets the
     /// next file name, the Save As dialog the next choice of kind, and any other dialog closes
-    /// after its title is noted (with the picture a dialog shows).
+    /// after its title is noted (with the picture or preview page a dialog shows), or is accepted
+    /// with its OK button while a choice is queued for it.
     /// </summary>
     internal sealed class Answers : IDisposable
     {
         private readonly Timer timer = new Timer();
         private readonly Queue<string> files = new Queue<string>();
         private readonly Queue<string> kinds = new Queue<string>();
+        private readonly Queue<string> oks = new Queue<string>();
         private readonly Dictionary<Form, object[]> answers = new Dictionary<Form, object[]>();
         private int ticks;
         public readonly List<string> Seen = new List<string>();
@@ -40,7 +45,12 @@ namespace PriveNex.Tests
         /// </summary>
         public Answers SaveAs(string kind, string file) { kinds.Enqueue(kind); return File(file); }
 
-        private static object Field(object obj, string name)
+        /// <summary>
+        /// The next other dialog is accepted, with the radio button named choice (if any) checked.
+        /// </summary>
+        public Answers Ok(string choice) { oks.Enqueue(choice); return this; }
+
+        internal static object Field(object obj, string name)
         {
             for (Type type = obj.GetType(); type != null; type = type.BaseType)
             {
@@ -70,7 +80,7 @@ namespace PriveNex.Tests
             object[] answer;
             if (!answers.TryGetValue(form, out answer))
             {
-                answer = new object[] { ticks, fileDialog != null ? files.Dequeue() : form is SaveAsForm ? kinds.Dequeue() : null };
+                answer = new object[] { ticks, fileDialog != null ? files.Dequeue() : form is SaveAsForm ? kinds.Dequeue() : oks.Count > 0 ? oks.Dequeue() : null };
                 answers[form] = answer;
             }
             int step = (ticks - (int)answer[0]) % 20;
@@ -92,7 +102,12 @@ namespace PriveNex.Tests
                 Seen.Add(form.Text);
                 PictureBox picture = All(form).OfType<PictureBox>().FirstOrDefault();
                 if (picture != null) Picture = (Image)picture.Image.Clone();
-                form.BeginInvoke((Action)form.Close);
+                // Mono's preview keeps its pages in page_infos.
+                PrintPreviewControl preview = All(form).OfType<PrintPreviewControl>().FirstOrDefault();
+                if (preview != null) Picture = (Image)((PreviewPageInfo[])Field(preview, "page_infos"))[0].Image.Clone();
+                foreach (RadioButton choice in All(form).OfType<RadioButton>().Where(r => r.Text.Replace("&", "") == (string)answer[1]))
+                    choice.Checked = true;
+                form.BeginInvoke(answer[1] == null ? (Action)form.Close : form.AcceptButton.PerformClick);
             }
         }
 
@@ -281,6 +296,87 @@ namespace PriveNex.Tests
             Assert.Empty(breakdown.Breakdowns[0].Arcs);
             Assert.True(Assert.Single(breakdown.Breakdowns[1].Arcs).Additive);
             Assert.Equal((room.Size + garage.Size) / (float)System.Math.Pow(pad.Document.UOM.PixelsPerUnit, 2), breakdown.TotalArea, 2);
+        }
+
+        /// <summary>
+        /// The page the program's print preview shows.
+        /// </summary>
+        private static Bitmap Previewed(EmbeddedSketch program)
+        {
+            using (Answers answers = new Answers())
+            {
+                AppTests.Click(program, "Printing_PrintPreview");
+                return (Bitmap)answers.Picture;
+            }
+        }
+
+        /// <summary>
+        /// Prints with the program's Print button, OK in the print dialog, to the default printer:
+        /// the CUPS PDF queue the README sets up, which writes into ~/PDF. Returns the one page
+        /// printed, at 100 dots an inch like the preview's page.
+        /// </summary>
+        private Bitmap Printed(EmbeddedSketch program)
+        {
+            string outbox = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            Directory.CreateDirectory(outbox);
+            string[] before = Directory.GetFiles(outbox);
+            using (new Answers().Ok(""))
+            {
+                AppTests.Click(program, "Printing_Print");
+            }
+            string pdf = null;
+            for (DateTime end = DateTime.Now.AddSeconds(60); pdf == null && DateTime.Now < end; System.Threading.Thread.Sleep(200))
+                pdf = Directory.GetFiles(outbox, "*.pdf").Except(before).FirstOrDefault(f => System.IO.File.ReadAllText(f).TrimEnd().EndsWith("%%EOF"));
+            Assert.NotNull(pdf);
+            Process.Start("pdftoppm", "-r 100 -png \"" + pdf + "\" " + FileIn("page")).WaitForExit();
+            System.IO.File.Delete(pdf);
+            return new Bitmap(Assert.Single(Directory.GetFiles(folder, "page*.png")));
+        }
+
+        /// <summary>
+        /// The most two pages differ in brightness (0 to 1) over any 20-pixel square.
+        /// </summary>
+        private static float Unlike(Bitmap a, Bitmap b)
+        {
+            float most = 0;
+            for (int x = 0; x + 20 <= System.Math.Min(a.Width, b.Width); x += 20)
+                for (int y = 0; y + 20 <= System.Math.Min(a.Height, b.Height); y += 20)
+                    most = System.Math.Max(most, System.Math.Abs(Enumerable.Range(0, 400).Sum(i => a.GetPixel(x + i % 20, y + i / 20).GetBrightness() - b.GetPixel(x + i % 20, y + i / 20).GetBrightness())) / 400);
+            return most;
+        }
+
+        [Fact]
+        public void PrintPutsThePreviewedPageOnThePdfPrinter()
+        {
+            using (EmbeddedSketch program = new EmbeddedSketch())
+            {
+                SketchPad pad = AppTests.All(program).OfType<SketchPad>().Single();
+                LRoom(pad.Document).Name = "Hall";
+                SketchTests.Room(pad.Document, 210, 0, 70, 70).LivingArea = false;
+                ApplicationSettings.PrintAreaSummary = true;
+                Bitmap preview = Previewed(program);
+                Assert.InRange(Unlike(preview, Printed(program)), 0, 0.15f);
+            }
+        }
+
+        [Fact]
+        public void LandscapeFromPageSetupIsPreviewedAndPrintedWhole()
+        {
+            using (EmbeddedSketch program = new EmbeddedSketch())
+            {
+                SketchPad pad = AppTests.All(program).OfType<SketchPad>().Single();
+                SketchTests.Room(pad.Document, 0, 0, 420, 140);
+                ApplicationSettings.PrintAreaSummary = true;
+                using (new Answers().Ok("Landscape"))
+                {
+                    AppTests.Click(program, "MainMenu_File_Print_PageSetup");
+                }
+                Bitmap preview = Previewed(program), page = Printed(program);
+                Assert.True(preview.Width > preview.Height && page.Width > page.Height);
+                // The drawing stops inside the page's margin.
+                Assert.All(Enumerable.Range(0, preview.Height), y => Assert.True(preview.GetPixel(preview.Width - 50, y).GetBrightness() > 0.9f));
+                Assert.InRange(Unlike(preview, page), 0, 0.15f);
+            }
         }
 
         [Fact]

@@ -1276,6 +1276,7 @@ namespace EmbeddedPriveNex
             this.MainMenu_Format_TextColor.Name = "MainMenu_Format_TextColor";
             this.MainMenu_Format_TextColor.Size = new System.Drawing.Size(174, 30);
             this.MainMenu_Format_TextColor.Text = "Text Color";
+            this.MainMenu_Format_TextColor.Click += new System.EventHandler(this.Formatting_Color_Click);
             // 
             // MainMenu_Format_Split2
             // 
@@ -1288,6 +1289,7 @@ namespace EmbeddedPriveNex
             this.MainMenu_Format_Bold.Name = "MainMenu_Format_Bold";
             this.MainMenu_Format_Bold.Size = new System.Drawing.Size(174, 30);
             this.MainMenu_Format_Bold.Text = "Bold";
+            this.MainMenu_Format_Bold.Click += new System.EventHandler(this.Formatting_Bold_Click);
             // 
             // MainMenu_Format_Italics
             // 
@@ -1295,6 +1297,7 @@ namespace EmbeddedPriveNex
             this.MainMenu_Format_Italics.Name = "MainMenu_Format_Italics";
             this.MainMenu_Format_Italics.Size = new System.Drawing.Size(174, 30);
             this.MainMenu_Format_Italics.Text = "Italics";
+            this.MainMenu_Format_Italics.Click += new System.EventHandler(this.Formatting_Italics_Click);
             // 
             // MainMenu_Format_Underline
             // 
@@ -1302,6 +1305,7 @@ namespace EmbeddedPriveNex
             this.MainMenu_Format_Underline.Name = "MainMenu_Format_Underline";
             this.MainMenu_Format_Underline.Size = new System.Drawing.Size(174, 30);
             this.MainMenu_Format_Underline.Text = "Underline";
+            this.MainMenu_Format_Underline.Click += new System.EventHandler(this.Formatting_Underline_Click);
             // 
             // MainMenu_Tools
             // 
@@ -1356,6 +1360,7 @@ namespace EmbeddedPriveNex
             this.circleToolStripMenuItem.Name = "circleToolStripMenuItem";
             this.circleToolStripMenuItem.Size = new System.Drawing.Size(191, 30);
             this.circleToolStripMenuItem.Text = "Circle";
+            this.circleToolStripMenuItem.Click += new System.EventHandler(this.Tools_Circle_Click);
             // 
             // rectangleToolStripMenuItem
             // 
@@ -1363,6 +1368,7 @@ namespace EmbeddedPriveNex
             this.rectangleToolStripMenuItem.Name = "rectangleToolStripMenuItem";
             this.rectangleToolStripMenuItem.Size = new System.Drawing.Size(191, 30);
             this.rectangleToolStripMenuItem.Text = "Rectangle";
+            this.rectangleToolStripMenuItem.Click += new System.EventHandler(this.Tools_Rectangle_Click);
             // 
             // MainMenu_Tools_Shape
             // 
@@ -1378,6 +1384,7 @@ namespace EmbeddedPriveNex
             this.rulerToolStripMenuItem.Name = "rulerToolStripMenuItem";
             this.rulerToolStripMenuItem.Size = new System.Drawing.Size(191, 30);
             this.rulerToolStripMenuItem.Text = "Ruler";
+            this.rulerToolStripMenuItem.Click += new System.EventHandler(this.Tools_Ruler_Click);
             // 
             // zoomToolStripMenuItem
             // 
@@ -1385,6 +1392,7 @@ namespace EmbeddedPriveNex
             this.zoomToolStripMenuItem.Name = "zoomToolStripMenuItem";
             this.zoomToolStripMenuItem.Size = new System.Drawing.Size(191, 30);
             this.zoomToolStripMenuItem.Text = "Zoom";
+            this.zoomToolStripMenuItem.Click += new System.EventHandler(this.Tools_Zoom_Click);
             // 
             // MainMenu_Toolbars
             // 

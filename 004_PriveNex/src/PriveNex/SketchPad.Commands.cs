@@ -220,11 +220,26 @@ namespace PriveNex
                     printDocument = new PrintDocument();
                     printDocument.DocumentName = "PriveNex Sketch";
                     printDocument.PrintPage += PrintDocument_PrintPage;
+                    printDocument.QueryPageSettings += PrintDocument_QueryPageSettings;
                 }
                 // Mono's preview leaves its controller on the document, and a later preview would
-                // hand its pages to that one: each print starts with the standard controller.
-                printDocument.PrintController = null;
+                // hand its pages to that one: each print starts with a new standard controller.
+                printDocument.PrintController = new StandardPrintController();
                 return printDocument;
+            }
+        }
+
+        /// <summary>
+        /// Mono lays every page out on the paper standing upright (the preview's page, the page
+        /// bounds), whatever the orientation: a landscape page is given as the paper turned.
+        /// </summary>
+        private void PrintDocument_QueryPageSettings(object sender, QueryPageSettingsEventArgs e)
+        {
+            if (e.PageSettings.Landscape)
+            {
+                PaperSize paper = e.PageSettings.PaperSize;
+                e.PageSettings.PaperSize = new PaperSize(paper.PaperName, paper.Height, paper.Width);
+                e.PageSettings.Landscape = false;
             }
         }
 
@@ -232,6 +247,14 @@ namespace PriveNex
         {
             Sketch sketch = new Sketch(document);
             sketch.DeselectAll();
+            if (!printDocument.PrintController.IsPreview)
+            {
+                // Mono's printer page counts in points, and DrawString places and sizes text in
+                // them whatever the page unit: drawn in points scaled to the page's hundredths of
+                // an inch, text and lines meet as on the preview.
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                e.Graphics.ScaleTransform(0.72f, 0.72f);
+            }
             e.Graphics.TranslateTransform(e.MarginBounds.X, e.MarginBounds.Y);
             Frame.Display(sketch, e.MarginBounds.Width, e.MarginBounds.Height, e.Graphics);
         }
