@@ -285,9 +285,34 @@ namespace EmbeddedPriveNex
             SaveLabelAndSymbolSettings();
         }
 
+        /// <summary>
+        /// A custom property is read from the area's property list (null when it has none of that
+        /// name); a built-in one, named as its getter above without regard to case, through that getter.
+        /// </summary>
         public string GetPropertyForArea(int area, string propertyName, bool custom)
         {
-            return "property";
+            if (custom)
+                return SketchPad.Document.Areas[area].VerticalList.GetValue(propertyName);
+            switch (propertyName.ToLower())
+            {
+                case "name":
+                    return GetAreaName(area);
+                case "size":
+                    return GetAreaSizeAsString(area);
+                case "perimeter":
+                    return GetAreaPerimeterAsString(area);
+                case "wallcount":
+                    return GetAreaWallCount(area).ToString();
+                case "islivingarea":
+                    return GetIsLivingArea(area).ToString();
+                case "multiplier":
+                    return GetAreaMultiplier(area).ToString();
+                case "areauom":
+                    return GetAreaUOM(area);
+                case "perimeteruom":
+                    return GetPerimeterUOM(area);
+            }
+            return null;
         }
 
         public IArea GetArea(int area)

@@ -57,7 +57,7 @@ namespace EmbeddedPriveNex
         private TabPage Sidebar_Symbols;
         internal SymbolList Symbols;
         private TabPage Sidebar_Labels;
-        private PriveNex.Controls.LabelList Labels;
+        internal PriveNex.Controls.LabelList Labels;
         private TabPage sideBar_Properties;
         private ImageList SidebarImages;
         private ToolStrip Tools;

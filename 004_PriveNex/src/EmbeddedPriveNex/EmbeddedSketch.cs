@@ -1046,23 +1046,24 @@ namespace EmbeddedPriveNex
 			DownloadSymbols(url, null);
 		}
 
-		/// <summary>
-		/// These download methods have empty bodies. Calling them has no effect.
-		/// </summary>
 		public void DownloadLabels(string url)
 		{
+			PriveNex.ApplicationSettings.ImportLabelsIfNeeded(null, url, null, true);
 		}
 
 		public void DownloadAreaProperties(string url)
 		{
+			PriveNex.ApplicationSettings.ImportAreaPropertiesIfNeeded(url, null);
 		}
 
 		public void DownloadWallProperties(string url)
 		{
+			PriveNex.ApplicationSettings.ImportWallPropertiesIfNeeded(url, null);
 		}
 
 		public void DownloadAreaTemplates(string url)
 		{
+			PriveNex.ApplicationSettings.ImportAreaTemplatesIfNeeded(url, null, true);
 		}
 
 		#endregion

@@ -225,7 +225,7 @@ namespace EmbeddedPriveNex
 
         void IEmbeddedSketch.ImportAreas(string url)
         {
-            throw new System.NotSupportedException();
+            this._embeddedSketch.ImportAreas(url);
         }
 
         bool IEmbeddedSketch.License(string name, string serial)

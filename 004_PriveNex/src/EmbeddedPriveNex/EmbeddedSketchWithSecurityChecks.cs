@@ -198,6 +198,7 @@ namespace EmbeddedPriveNex
             this.messagePanel.Visible = false;
             this._embeddedSketch.SetEnabled(true);
             this._embeddedSketch.Symbols.Reload();
+            this._embeddedSketch.Labels.Reload();
         }
 
         public int GetInterfaceSafetyOptions(ref Guid riid, out int pdwSupportedOptions, out int pdwEnabledOptions)
