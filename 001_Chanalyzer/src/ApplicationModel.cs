@@ -721,6 +721,14 @@ namespace Chanalyzer
 							stream.Position = 26;
 
 							long startingNotePosition = IPAddress.NetworkToHostOrder((Int64)reader.ReadInt64());
+							// An out-of-range note offset means the file has no notes yet; they
+							// are appended after the sweep data and the header offset is set.
+							if (startingNotePosition < FileHeaderLength || startingNotePosition > stream.Length)
+							{
+								startingNotePosition = stream.Length;
+								stream.Position = 26;
+								writer.Write((Int64)IPAddress.HostToNetworkOrder((Int64)startingNotePosition));
+							}
 							stream.Position = startingNotePosition;
 							foreach (Note note in notes)
 							{
@@ -1235,9 +1243,9 @@ namespace Chanalyzer
 						// Align to the start of the newest complete sweep: the remainder of
 						// (Length - header) over the sweep size is a partly written sweep. Example
 						// with 100 points (108-byte sweeps), header 34, Length 400: remainder 366
-						// % 108 = 42, so position = 400 - 108 + 42 = 334 = 34 + 3*108, i.e. the
-						// fourth sweep.
-						this._file.Position = this._file.Length - (TimeStampLength + this._freqPts) + ((this._file.Length - 34) % (TimeStampLength + this._freqPts));
+						// % 108 = 42, so position = 400 - 108 - 42 = 250 = 34 + 2*108, i.e. the
+						// third sweep.
+						this._file.Position = this._file.Length - (TimeStampLength + this._freqPts) - ((this._file.Length - 34) % (TimeStampLength + this._freqPts));
 						this.TimeControl.fileHeadTime = this.ReadTime();
 
 						// If we are live, the view will always extend with the file.

@@ -83,6 +83,23 @@ namespace Chanalyzer.Tests
             Assert.Equal("bluetooth", note.Description);
             Assert.Equal(viewer.timeStamp, note.TimeStamp);
             reopened.Close();
+
+            // A header with no notes offset, as a live capture leaves it: the notes follow the sweeps.
+            path = Write(100);
+            using (FileStream file = File.OpenWrite(path))
+            {
+                file.Position = 26;
+                file.Write(new byte[8], 0, 8);
+            }
+            model = Open(path);
+            notes = ReadNotes(model);
+            notes.Add(new Note(Start.AddSeconds(2), "kettle"), false);
+            Assert.True(model.UpdateNotesInRecording(notes));
+            model.Close();
+            reopened = Open(path);
+            Assert.Equal("kettle", ReadNotes(reopened).Cast<Note>().Single().Description);
+            Assert.Equal(Start.AddSeconds(9.9), reopened.FileEndTime);
+            reopened.Close();
         }
 
         [Fact]
