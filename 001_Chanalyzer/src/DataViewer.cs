@@ -287,8 +287,9 @@ namespace Chanalyzer
         internal DataViewer()
         {
             InitializeComponent();
-            // This overload never sets DataModel, yet InitializeResources reads _data.
-            InitializeResources();
+            // This overload never sets DataModel, and InitializeResources reads _data.
+            if (_data != null)
+                InitializeResources();
             timeSpanLocked = false;
         }
 
