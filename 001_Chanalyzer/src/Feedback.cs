@@ -18,16 +18,16 @@ namespace Chanalyzer
                 "&field-1=" + Application.ProductVersion +
                 "&field-3=" + Properties.Settings.Default.NumUses +
                 "&field-5=" + Environment.OSVersion.VersionString +
-                "&field-4=" + feedback;
+                "&field-4=" + Uri.EscapeDataString(feedback);
             // The e-mail field is sent only when the address is non-empty and contains '@'. A null
             // e-mail throws here.
             if (email.Length > 0 && email.Contains("@")) {
-                postStr += "&field-6=" + email;
+                postStr += "&field-6=" + Uri.EscapeDataString(email);
             }
 
             postStr += "&nid=438&op=Submit&form_id=survey_response_form";
-            // Form encoding writes a space as '+', so spaces become '+'. No other character is
-            // escaped, so a '&', '=' or '+' typed in the feedback or e-mail changes how the server
+            // Form encoding writes a space as '+', so spaces become '+'. The feedback and e-mail
+            // are escaped above, so a '&', '=' or '+' typed in them does not change how the server
             // splits the fields.
             postStr = postStr.Replace(' ', '+');
             byte[] bytes = UTF8Encoding.UTF8.GetBytes(postStr); 
