@@ -126,8 +126,8 @@ namespace Chanalyzer
         {
             IEnumerator<Marker> enumerator;
             lock (this) {
-                // Only fetching the enumerator is locked. Walking it happens outside the lock.
-                enumerator = _markerList.GetEnumerator();
+                // The list is copied under the lock. The copy is walked outside the lock.
+                enumerator = new List<Marker>(_markerList).GetEnumerator();
             }
             return enumerator;
         }
