@@ -36,7 +36,7 @@ namespace Chanalyzer
 
         public bool Contains(uint id)
         {
-            return _noteList.Contains(id);
+            return _noteList.Contains((int) id);
         }
 
         public void ResetModified()
@@ -96,7 +96,7 @@ namespace Chanalyzer
             {
                 lock (this)
                 {
-                    return (Note) _noteList[id];
+                    return (Note) _noteList[(int) id];
                 }
             }
         }      
