@@ -270,7 +270,8 @@ namespace Chanalyzer
 		private void PlanarView_SizeChanged(object sender, System.EventArgs e)
 		{
 			//whenever the window is changed in size, redo grid completely
-			_gridBitmap = new Bitmap(Width, Height);
+			if (Width > 0 && Height > 0)
+				_gridBitmap = new Bitmap(Width, Height);
 			UpdateGraphDimensions();
 
 			Invalidate();
@@ -449,6 +450,11 @@ namespace Chanalyzer
 
 			// The grid bitmap is rebuilt only when it is flagged stale (size, scheme, trace
 			// toggles, display options), because it is costly to draw every frame.
+			if (_gridBitmap == null)
+			{
+				_gridBitmap = new Bitmap(Width, Height);
+				_updateGrid = true;
+			}
 			if (_updateGrid)
 			{
 				DrawGrid();
