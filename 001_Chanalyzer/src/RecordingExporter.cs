@@ -203,6 +203,7 @@ namespace Chanalyzer
             {
                 Console.WriteLine("Error: {0} - {1}", e.Message, e.StackTrace);
                 MessageBox.Show(Localizer.GetString("UnableToSaveFile"), Localizer.GetString("Error"));
+                return false;
             }
             finally
             {
