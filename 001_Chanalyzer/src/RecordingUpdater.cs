@@ -147,13 +147,14 @@ namespace Chanalyzer
                         int minAmp = 0;
                         int maxAmp = -130;
                         bool formatOk = false;
+                        bool copyFailed = false;
                         
                         while (_reader != null)
                         {
                             try
                             {
                                 // Only the microseconds field is read here; any nonzero value sets
-                                // formatOk and selects the table conversion below.
+                                // formatOk.
                                 _inFile.Position = _inFile.Position + 4; // skip seconds -- timestamps get bogged down
 
                                 if (_inFile.Position > _inFile.Length )
@@ -183,12 +184,11 @@ namespace Chanalyzer
                             }
                         }
 
-                        // Samples outside -97..-50 with all-zero microseconds are stored as a
-                        // linear offset from the minimum at 1 dB resolution instead of through the
-                        // table.
-                        if (minAmp < -97 || maxAmp > -50)
+                        // Samples outside -97..-51 are stored as a linear offset from the minimum
+                        // at 1 dB resolution instead of through the table.
+                        if (minAmp < -97 || maxAmp > -51)
                         {
-                            if (!formatOk)
+                            if (!formatOk || minAmp < -97 || maxAmp > -51)
                             {
                                 // Minimum and resolution are in dBm times 1000; for example a
                                 // minimum of -110 is written as -110000.
@@ -202,7 +202,8 @@ namespace Chanalyzer
                                 {
                                     try
                                     {
-                                        if (_inFile.Position >= _inFile.Length) break;
+                                        // A last record cut short ends the copy as the end of the file does.
+                                        if (_inFile.Position + 8 + original_num_amps > _inFile.Length) break;
                                                        
                                         timeSec = _reader.ReadUInt32();
                                         timeUsec = _reader.ReadUInt32();
@@ -232,6 +233,7 @@ namespace Chanalyzer
                                     catch (Exception e)
                                     {
                                         HandleException(ModuleName + ":" + MethodInfo.GetCurrentMethod(), e);
+                                        copyFailed = true;
                                         break;
                                     }
                                 }
@@ -306,7 +308,7 @@ namespace Chanalyzer
                         {
                             try
                             {
-                                if (_inFile.Position >= _inFile.Length) break;
+                                if (_inFile.Position + 8 + original_num_amps > _inFile.Length) break;
 
                                 timeSec = _reader.ReadUInt32();
                                 timeUsec = _reader.ReadUInt32();
@@ -343,9 +345,8 @@ namespace Chanalyzer
                                     _writer.Write(timeUsec); 
                                     for (int i = 0; i < (int)num_amps; i++)
                                     {                                        
-                                        // A sample below -97 gives a negative index and one of -50
-                                        // or above runs past the table; the exception ends the
-                                        // loop through the catch below.
+                                        // Every sample here lies in -97..-51, since a recording with
+                                        // any other sample took the linear path above.
                                         newAmps[i] = table[(sbyte)amps[i] + 97];
 
                                         // Output values are limited to 31.
@@ -365,6 +366,7 @@ namespace Chanalyzer
                             catch (Exception e)
                             {
                                 HandleException(ModuleName + ":" + MethodInfo.GetCurrentMethod(), e);
+                                copyFailed = true;
                                 break;
                             }
                         }
@@ -377,6 +379,10 @@ skip:
                         // Both streams must be closed before the input can be deleted and the
                         // temporary file moved onto its name.
                         Close();
+                        if (copyFailed)
+                        {
+                            return false;
+                        }
                         
                         FileInfo inFileInfo = new FileInfo(_inFileName);
                         inFileInfo.Delete();

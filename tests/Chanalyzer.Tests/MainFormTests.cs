@@ -33,11 +33,10 @@ namespace Chanalyzer.Tests
             }
         }
 
-        [Fact]
-        public void AVersion2RecordingOpensConvertedToTheCurrentFormatAndItsOriginalIsKept()
+        // Version 2: 8816-byte header (u32 version, u16 device, u16 step kHz, u32 start and stop kHz),
+        // then 50 sweeps of an 8-byte time and one signed dBm byte per point, point 30 the busy one.
+        private static string WriteVersion2(sbyte busy, sbyte quiet)
         {
-            // Version 2: 8816-byte header (u32 version, u16 device, u16 step kHz, u32 start and stop
-            // kHz), then sweeps of an 8-byte time and one signed dBm byte per point.
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".wsr");
             using (var writer = new BinaryWriter(File.Create(path)))
             {
@@ -49,9 +48,16 @@ namespace Chanalyzer.Tests
                 {
                     writer.Write(System.Net.IPAddress.HostToNetworkOrder((int)(Start.AddSeconds(i) - SweepData.Epoch).TotalSeconds));
                     writer.Write(0);
-                    writer.Write(Enumerable.Range(0, Points).Select(p => (byte)(sbyte)(p == 30 ? -40 : -110)).ToArray());
+                    writer.Write(Enumerable.Range(0, Points).Select(p => (byte)(p == 30 ? busy : quiet)).ToArray());
                 }
             }
+            return path;
+        }
+
+        [Fact]
+        public void AVersion2RecordingOpensConvertedToTheCurrentFormatAndItsOriginalIsKept()
+        {
+            string path = WriteVersion2(-40, -110);
             byte[] original = File.ReadAllBytes(path);
 
             using (MainForm form = new MainForm())
@@ -72,6 +78,25 @@ namespace Chanalyzer.Tests
                 Assert.Equal(-40f, model.RssiToDbm(model.CurrentRssi[30]));
                 Assert.Equal(-110f, model.RssiToDbm(model.CurrentRssi[31]));
                 Assert.Equal(original, File.ReadAllBytes(path + ".bak"));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AVersion2RecordingPeakingAtMinus50WithItsLastSweepCutShortOpensWhole()
+        {
+            string path = WriteVersion2(-50, -90);
+            using (FileStream file = File.OpenWrite(path))
+                file.SetLength(file.Length - 20);
+
+            using (MainForm form = new MainForm())
+            {
+                form.OpenRecording(path);
+                Assert.Null(ClosingMessages(form.Show));
+                ApplicationModel model = ((ViewerTab)form.Views.Single()).Viewer.DataModel;
+                Assert.Equal(3u, model.FileVersion);
+                Assert.Equal(-90f, model.AmplitudeOffset);
+                Assert.Equal(Start.AddSeconds(48), model.FileEndTime);
                 form.Close();
             }
         }
