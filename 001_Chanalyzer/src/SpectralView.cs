@@ -714,6 +714,7 @@ namespace Chanalyzer
                         _firstLineTimeStamp += TimeSpan.FromTicks(_data.SpectralScanTimeSpan.Ticks *
                                                                   NUM_BUFFER_LINES);
                     }
+                    y = TimeStampToLine(_data.SpectralList[j].StartTime);
 
                     // draw segmented line with latest data
                     x1 = 0;
