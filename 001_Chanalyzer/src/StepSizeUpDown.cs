@@ -70,6 +70,10 @@ namespace Chanalyzer
                 UpdateEditText(); // probably not a number they entered
                 return;
             }
+            catch (OverflowException) {
+                UpdateEditText();
+                return;
+            }
             // Exact float comparison, so retyping the same number raises no event. The setter
             // reformats the text, so "2.5000" becomes "2.500".
             if (value != Value) { // value has changed!
