@@ -63,7 +63,7 @@ namespace Chanalyzer
 					{
 						try
 						{
-							viewTailTime = viewHeadTime - viewTimeSpan;
+							viewTailTime = viewHeadTime - _viewTimeSpan;
 						}
 						catch (ArgumentOutOfRangeException) { }
 					}
