@@ -810,7 +810,10 @@ namespace Chanalyzer
         private void TopoView_SizeChanged(object sender, EventArgs e)
         {
             // The grid bitmap follows the control size; UpdateGraphDimensions flags it for redraw.
-            this._gridBitmap = new Bitmap(this.Width, this.Height);
+            if ((this.Width > 0) && (this.Height > 0))
+            {
+                this._gridBitmap = new Bitmap(this.Width, this.Height);
+            }
             this.UpdateGraphDimensions();
             base.Invalidate();
         }
