@@ -36,9 +36,9 @@ namespace Chanalyzer
 					number = 0;
 				}
 				versionNumbers[i] = number;
-				// When no period is left, period + 1 is 0, so the last part is parsed again for
-				// the remaining slots.
-				versionString = versionString.Substring(period + 1);
+				// When no period is left, the remaining slots are parsed from an empty string and
+				// become 0.
+				versionString = period != -1 ? versionString.Substring(period + 1) : "";
 			}
 			return versionNumbers;
 		}
