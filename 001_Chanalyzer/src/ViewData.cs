@@ -544,6 +544,10 @@ namespace Chanalyzer
         {
             // Signals processData to leave its loop. If it has not finished within ThreadTimeout,
             // the thread is aborted.
+            if (_terminateEvent == null || _fileThread == null)
+            {
+                return;
+            }
             _terminateEvent.Set();
 
             if (!_fileThread.Join(ThreadTimeout))
@@ -590,6 +594,13 @@ namespace Chanalyzer
                             // record from there on.
                             fileToUpdate.Position = FileHeaderLength - 8; // 26
                             long startingNotesPosition = IPAddress.NetworkToHostOrder(reader.ReadInt64());
+                            if (startingNotesPosition < FileHeaderLength || startingNotesPosition > fileToUpdate.Length)
+                            {
+                                // No notes block yet: append it after the sweeps and record its position.
+                                startingNotesPosition = fileToUpdate.Length;
+                                fileToUpdate.Position = FileHeaderLength - 8;
+                                writer.Write(IPAddress.HostToNetworkOrder(startingNotesPosition));
+                            }
                             fileToUpdate.Position = startingNotesPosition;
 
                             foreach (Note note in notes)
@@ -1120,7 +1131,7 @@ namespace Chanalyzer
                         {
                             // Reads the time of a sweep near the end of the live file. A partial
                             // write causes EndOfStreamException, and the tick is retried.
-                            _file.Position = _file.Length - (TimeStampLength + _freqPts) + ((_file.Length - FileHeaderLength) % (TimeStampLength + _freqPts));
+                            _file.Position = _file.Length - (TimeStampLength + _freqPts) - ((_file.Length - FileHeaderLength) % (TimeStampLength + _freqPts));
                             timeControl.fileHeadTime = ReadTime();
                             if (_liveHead)
                             {
