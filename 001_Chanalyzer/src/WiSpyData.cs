@@ -172,6 +172,7 @@ namespace Chanalyzer
 			}
 			waypoints.Add( currentWaypoint );//Add this in the beginning
 			currentWaypoint = new Waypoint( DateTime.Now );
+			realTimeWaypoint = currentWaypoint;
 			nextWaypointMinTimeStamp =
 				currentWaypoint.TimeStamp.AddSeconds( WAYPOINT_TIME_SPAN_SECONDS ); //will be 10 s later
 			isPlaying = true;
@@ -406,7 +407,14 @@ namespace Chanalyzer
 						( amplitude[ amp ] + 100 ) ]++;
 				}
 				// skip the delimiter byte
-				reader.ReadSByte();
+				try
+				{
+					reader.ReadSByte();
+				}
+				catch( EndOfStreamException )
+				{
+					break;
+				}
 				numScansSincePrevWaypoint++;
 				scanLineNumber++;
 				for( int s = 0; ( s < SPECTRAL_NUM_TIME_SCALES ); s++ )
@@ -509,10 +517,16 @@ namespace Chanalyzer
 							ReadDataPacket( packet );
 							fileSemaphore.Release();
 							firstStart = false;
-							segmentStartTime = packet.TimeStamp;
+							segmentStartTime = packet.TimeStamp - ( DateTime.Now - realStartTime );
 						}
 						if( endOfFile )
 						{
+							if( realTimeDataStream )
+							{
+								endOfFile = false;
+								FinalizeSkip( lastWaypointNumber );
+								continue;
+							}
 							isPlaying = false;
 							continue;
 						}
@@ -550,6 +564,7 @@ namespace Chanalyzer
 								uint Lower = ( uint )( msSpan.Milliseconds * 1000 );
 
 								fileSemaphore.WaitOne();
+								file.Seek( writePosition, SeekOrigin.Begin );
 								writer.Write( FlipEndian( Upper ) ); // time stamp
 								writer.Write( FlipEndian( Lower ) );// microseconds
 
@@ -561,6 +576,7 @@ namespace Chanalyzer
 								// 93 bytes per scan on disk.
 								writer.Write( ( sbyte )( -97 ) );
 								//  Delimiter;
+								writePosition = file.Position;
 								fileSemaphore.Release();
 							}
 							catch( ObjectDisposedException )
@@ -803,6 +819,7 @@ namespace Chanalyzer
 						currentWaypoint.TotalAverageAmplitude[ amp ] = AverageAmplitude[ amp ];
 						currentWaypoint.TotalMaxAmplitude[ amp ] = MaxAmplitude[ amp ];
 					}
+					currentWaypoint.Position = writePosition;
 					waypoints.Add( currentWaypoint );
 
 					lastWaypointNumber++;
@@ -851,9 +868,6 @@ namespace Chanalyzer
 						topoNumScans[ nTimeTopoClock ] -= ( ( Waypoint )waypoints[
 							topoTailWaypointNumber[ nTimeTopoClock ] ] ).NumScans;
 						topoTailWaypointNumber[ nTimeTopoClock ]++;
-						// The tail index wraps at NUM_WAYPOINTS while the waypoint list itself is
-						// never trimmed.
-						topoTailWaypointNumber[ nTimeTopoClock ] %= NUM_WAYPOINTS;
 					}
 				}
 				currentWaypointNumber++;
@@ -903,6 +917,12 @@ namespace Chanalyzer
 			dataSemaphore.WaitOne();
 			TopoOccurences = new int[ TOPO_NUM_TIME_SCALES, 84, 55 ];
 			topoNumScans = new int[ TOPO_NUM_TIME_SCALES ];
+			// Waypoints up to the open one were counted before the clear, so the window restarts
+			// after it.
+			for( int t = 0; t < TOPO_NUM_TIME_SCALES; t++ )
+			{
+				topoTailWaypointNumber[ t ] = currentWaypointNumber + 2;
+			}
 			dataSemaphore.Release();
 		}
 		//SPECTRAL
@@ -1074,6 +1094,11 @@ namespace Chanalyzer
 				// always processes the packet it already holds and then reads the next one.
 				endOfFile = !ReadDataPacket( packet );
 				readPosition = file.Position;
+				if( !realTimeDataStream )
+				{
+					nextWaypointMinTimeStamp =
+						currentWaypoint.TimeStamp.AddSeconds( WAYPOINT_TIME_SPAN_SECONDS );
+				}
 
 			}
 
@@ -1413,8 +1438,15 @@ namespace Chanalyzer
 
 			// The playback clock is re-anchored, so pacing measures from the new position instead
 			// of from the old segment.
-			segmentStartTime = currentWaypoint.TimeStamp;
-			realStartTime = DateTime.Now;
+			if( realTimeDataStream )
+			{
+				segmentStartTime = currentWaypoint.TimeStamp - ( DateTime.Now - realStartTime );
+			}
+			else
+			{
+				segmentStartTime = currentWaypoint.TimeStamp;
+				realStartTime = DateTime.Now;
+			}
 			fileSemaphore.Release();
 			dataSemaphore.Release();
 		}
@@ -1548,6 +1580,7 @@ namespace Chanalyzer
 			byte[] amp;
 			try
 			{
+				file.Seek( readPosition, SeekOrigin.Begin );
 				packet.Seconds = FlipEndian( reader.ReadUInt32() );
 				packet.MicroSeconds = FlipEndian( reader.ReadUInt32() );
 			}
@@ -1567,6 +1600,7 @@ namespace Chanalyzer
 				{
 					packet.Amplitude[ i ] = ( sbyte )amp[ i ];
 				}
+				readPosition = file.Position;
 			}
 			return ( ok );
 		}
@@ -1579,7 +1613,8 @@ namespace Chanalyzer
 			string[] temp = fileName.Split( new char[] { '\\' } );
 			fileShortName = temp[ temp.Length - 1 ];
 			fileSemaphore.WaitOne();
-
+			try
+			{
 			if( newFile )
 			{	 // Init output file to record*.sdf  (writefile)
 				file = new FileStream( fileName,
@@ -1616,8 +1651,11 @@ namespace Chanalyzer
 			}
 
 			writable = newFile;
-
-			fileSemaphore.Release();
+			}
+			finally
+			{
+				fileSemaphore.Release();
+			}
 
 			return ( true );
 		}
