@@ -109,11 +109,12 @@ namespace Chanalyzer
 						{
 							// Raw byte read as signed and scaled, e.g. 10 * 1.5 = 15, minus 97
 							// gives -82 dB.
-							freqScan[feature] = (sbyte)(Math.Round((sbyte)report[i] * AMPLITUDE_MULTIPLIER) + AMPLITUDE_OFFSET);
+							double amplitude = Math.Round((sbyte)report[i] * AMPLITUDE_MULTIPLIER) + AMPLITUDE_OFFSET;
 
 							// set min and max amplitudes
-							if (freqScan[feature] < AMPLITUDE_OFFSET) freqScan[feature] = AMPLITUDE_OFFSET;
-							if (freqScan[feature] > AMPLITUDE_MAX) freqScan[feature] = AMPLITUDE_MAX;
+							if (amplitude < AMPLITUDE_OFFSET) amplitude = AMPLITUDE_OFFSET;
+							if (amplitude > AMPLITUDE_MAX) amplitude = AMPLITUDE_MAX;
+							freqScan[feature] = (sbyte)amplitude;
 							feature++;
 						}
 					}
