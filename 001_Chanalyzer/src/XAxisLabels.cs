@@ -139,6 +139,7 @@ namespace Chanalyzer
                     return;
 
                 _data = value;
+                UpdateGraphDimensions();
             }
         }
 
@@ -193,8 +194,8 @@ namespace Chanalyzer
         {
             if(_data != null)
             {
-                // Recomputed only on resize, and only once a model is set. The Zigbee labels are
-                // clipped against this width.
+                // Recomputed on resize and when a model is set, never without a model. The Zigbee
+                // labels are clipped against this width.
                 _graphWidth = this.Width - (X_AXIS_LABEL_MARGIN + 10);
             }
         }
@@ -206,7 +207,7 @@ namespace Chanalyzer
             int y = TOP_MARGIN;
             float x;
 
-            // Needs both _viewer and _data. OnPaint checks only _viewer.
+            // Needs both _viewer and _data. OnPaint checks both.
             switch(_viewer.XAxisLabelType)
             {
                 case DataViewer.XAxisType.Frequency:
@@ -368,8 +369,8 @@ namespace Chanalyzer
         {
             try
             {
-                // Nothing is drawn until a DataViewer is assigned.
-                if(_viewer != null)
+                // Nothing is drawn until a DataViewer and a DataModel are assigned.
+                if(_viewer != null && _data != null)
                 {
                     DrawLabels(e.Graphics);
                 }
