@@ -107,10 +107,11 @@ namespace RalnoVan.Core.IO
             // Made as a Recording so its constructor opens no stream of its own.
             DataFile dest = new DataFile(target, FileType.Recording);
                         
-            using (BinaryReader src = new BinaryReader(this.CreateStream(4906, false)))
+            using (BinaryReader src = new BinaryReader(this.CreateStream(4906, false, true)))
                 
             using (BinaryWriter output = new BinaryWriter(dest.CreateStream(BufferSize, false)))
             {
+                output.BaseStream.SetLength(0);
                 byte[] content = new byte[BufferSize];
                 int bytesRead;
                 // Copies in chunks of BufferSize until Read returns 0 at end of file.
