@@ -47,8 +47,12 @@ namespace Launcher
                         DirectoryInfo[] diUpgrades = di.GetDirectories();
                         foreach (DirectoryInfo pDir in diUpgrades)
                         {
-                            // Sub-folders are moved whole into the program folder. If a move
-                            // throws, the catch below skips every remaining file.
+                            // Sub-folders replace those of the same name in the program folder. If a
+                            // move throws, the catch below skips every remaining file.
+                            if (Directory.Exists(Application.StartupPath + @"\" + pDir.Name))
+                            {
+                                Directory.Delete(Application.StartupPath + @"\" + pDir.Name, true);
+                            }
                             pDir.MoveTo(Application.StartupPath + @"\" + pDir.Name);
                         }
                         FileInfo[] fis = di.GetFiles();
@@ -74,14 +78,14 @@ namespace Launcher
                             else
                             {
                                 // Upgrade.exe stays in the Upgrade folder and is started from
-                                // there without waiting for it to finish.
+                                // there without waiting for it to finish, so the folder is kept.
                                 Process.Start(Application.StartupPath + @"\Upgrade\Upgrade.exe");
+                                priveNexInUse = true;
                             }
                         }
                         if (!priveNexInUse)
                         {
-                            // This recursive delete removes everything left in the folder,
-                            // Upgrade.exe included.
+                            // This recursive delete removes everything left in the folder.
                             di.Delete(true);
                         }
                     }

@@ -14,6 +14,9 @@ namespace Launcher.Tests
             Directory.CreateDirectory(Path.Combine(dir, "Upgrade", "Help"));
             File.Copy(Path.Combine(Path.GetDirectoryName(typeof(UpgradeTests).Assembly.Location), "PriveNex.exe"), Path.Combine(dir, "PriveNex.exe"));
             File.WriteAllText(Path.Combine(dir, "Sketch.dll"), "old");
+            // The installed Help folder, which the upgrade's Help folder replaces.
+            Directory.CreateDirectory(Path.Combine(dir, "Help"));
+            File.WriteAllText(Path.Combine(dir, "Help", "index.htm"), "old help");
             File.WriteAllText(Path.Combine(dir, "Upgrade", "Sketch.dll"), "new");
             File.WriteAllText(Path.Combine(dir, "Upgrade", "Help", "index.htm"), "help");
             foreach (string name in upgradeFiles)
