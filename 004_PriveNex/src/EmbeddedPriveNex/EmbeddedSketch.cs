@@ -898,7 +898,8 @@ namespace EmbeddedPriveNex
 		/// <summary>
 		/// The three font handlers build the same font from the name and size boxes. They skip the
 		/// update while SuspendFontUpdating is set. An ArgumentException, for example from a name
-		/// that is still being typed, is ignored, so the selection keeps its previous font.
+		/// that is still being typed, or a FormatException from a size that is not yet a number,
+		/// is ignored, so the selection keeps its previous font.
 		/// </summary>
 		private void Formatting_Font_TextChanged(object sender, System.EventArgs e)
 		{
@@ -907,6 +908,9 @@ namespace EmbeddedPriveNex
 				if(!SuspendFontUpdating) SketchPad.Document.Selection.Font = new System.Drawing.Font(Formatting_Font.Text, System.Convert.ToSingle(Formatting_FontSize.Text));
 			}
 			catch(ArgumentException)
+			{
+			}
+			catch(FormatException)
 			{
 			}
 		}
@@ -920,6 +924,9 @@ namespace EmbeddedPriveNex
 			catch(ArgumentException)
 			{
 			}
+			catch(FormatException)
+			{
+			}
 		}
 
 		private void Formatting_FontSize_TextChanged(object sender, System.EventArgs e)
@@ -929,6 +936,9 @@ namespace EmbeddedPriveNex
 				if(!SuspendFontUpdating) SketchPad.Document.Selection.Font = new System.Drawing.Font(Formatting_Font.Text, System.Convert.ToSingle(Formatting_FontSize.Text));
 			}
 			catch(ArgumentException)
+			{
+			}
+			catch(FormatException)
 			{
 			}
 		}
