@@ -107,9 +107,10 @@ namespace Polygon.Decomposition
             if (decompositionLimit != null) decompositionLimit.Start();
 
             List<Polygon> decomposition = null;
+            bool stopped = false;
             // Count > 1 means at least one real state remains beyond the placeholder; an empty
             // heap ends the loop with a null result.
-            while (decomposition == null && openStateList.Count > 1)
+            while (!stopped && decomposition == null && openStateList.Count > 1)
             {
                 LimitType limitType = LimitType.None;
                 if (decompositionLimit != null)
@@ -122,6 +123,7 @@ namespace Polygon.Decomposition
                         // Once the limit signals a stop, the fallback returns a result or null,
                         // and either way the loop ends.
                         decomposition = DecomposeFast();
+                        stopped = true;
                         break;
                     default:
                         decomposition = EvaluateNextDecompositionState();
@@ -232,16 +234,18 @@ namespace Polygon.Decomposition
                 List<SplitLine> suggestions = new List<SplitLine>(fastState.GetSplitLineSuggestions(primitiveRecognizers));
                 suggestions.Sort(SplitLineComparer);
 
+                DecompositionState nextState = null;
                 foreach (SplitLine suggestion in suggestions)
                 {
                     // Index 0 is passed because the fast path does no duplicate pruning.
                     DecompositionState newState = fastState.Split(suggestion, 0, primitiveRecognizers);
                     if (newState != null)
                     {
-                        fastState = newState;
+                        nextState = newState;
                         break;
                     }
                 }
+                fastState = nextState;
 
                 if (fastState == null)
                 {
