@@ -96,7 +96,7 @@ namespace Polygon.Decomposition
                 // Negative infinity, NaN or a parameter outside [0,1] mean the ray misses this
                 // edge's span. Positive infinity is tested next, so it must stay out of this
                 // filter.
-                if (float.IsNegativeInfinity(ip) || float.IsNaN(ip) || (ip < 0 || ip > 1))
+                if (float.IsNegativeInfinity(ip) || float.IsNaN(ip) || (ip < 0 || (ip > 1 && !float.IsPositiveInfinity(ip))))
                 {
                     continue;
                 }
