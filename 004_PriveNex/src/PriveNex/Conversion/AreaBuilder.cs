@@ -67,7 +67,7 @@ namespace PriveNex.Conversion
         /// <summary>
         /// Must be called first before calling MoveUp, MoveDown, MoveLeft and MoveRight.
         /// </summary>
-        public void SetAreaStartingPoint(PointF point) { areaStartingPoint = point; }
+        public void SetAreaStartingPoint(PointF point) { areaStartingPoint = point; currentPoint = point; }
 
         /// <summary>
         /// Get the current point that extensions should start at.
