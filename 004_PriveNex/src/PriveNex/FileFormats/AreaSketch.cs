@@ -4,6 +4,7 @@ using System.IO;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Xml;
+using System.Globalization;
 using PriveNex.FileFormats;
 using PriveNex.Automatic_Updates;
 
@@ -144,7 +145,7 @@ namespace PriveNex.FileFormats
                             {
                                 if (subnode.Name == "dim")
                                 {
-                                    dim = Convert.ToSingle(subnode.InnerText);
+                                    dim = Convert.ToSingle(subnode.InnerText, CultureInfo.InvariantCulture);
                                 }
 
                                 if (subnode.Name == "dir")
@@ -152,16 +153,16 @@ namespace PriveNex.FileFormats
                                     switch (subnode.InnerText)
                                     {
                                         case "N":
-                                            X = dim;
+                                            Y = -1 * dim;
                                             break;
                                         case "S":
-                                            X = -1 * dim;
-                                            break;
-                                        case "E":
                                             Y = dim;
                                             break;
+                                        case "E":
+                                            X = dim;
+                                            break;
                                         case "W":
-                                            Y = -1 * dim;
+                                            X = -1 * dim;
                                             break;
                                     }
                                 }
@@ -197,7 +198,7 @@ namespace PriveNex.FileFormats
 
                     if (node.Name == "degree")
                     {
-                        degree = Convert.ToSingle(node.InnerText);
+                        degree = Convert.ToSingle(node.InnerText, CultureInfo.InvariantCulture);
                     }
 
                     if (node.Name == "cord")
@@ -261,7 +262,7 @@ namespace PriveNex.FileFormats
                             {
                                 if (subnode.Name == "dim")
                                 {
-                                    dim = Convert.ToSingle(subnode.InnerText);
+                                    dim = Convert.ToSingle(subnode.InnerText, CultureInfo.InvariantCulture);
                                 }
 
                                 if (subnode.Name == "dir")
@@ -286,7 +287,7 @@ namespace PriveNex.FileFormats
                                             {
                                                 if (subnode.Name == "degree")
                                                 {
-                                                    degree = Convert.ToSingle(subnode.InnerText);
+                                                    degree = Convert.ToSingle(subnode.InnerText, CultureInfo.InvariantCulture);
                                                 }
                                                 subnode = subnode.NextSibling;
                                             }
@@ -298,7 +299,7 @@ namespace PriveNex.FileFormats
                                             {
                                                 if (subnode.Name == "degree")
                                                 {
-                                                    degree = Convert.ToSingle(subnode.InnerText);
+                                                    degree = Convert.ToSingle(subnode.InnerText, CultureInfo.InvariantCulture);
                                                 }
                                                 subnode = subnode.NextSibling;
                                             }
@@ -310,7 +311,7 @@ namespace PriveNex.FileFormats
                                             {
                                                 if (subnode.Name == "degree")
                                                 {
-                                                    degree = Convert.ToSingle(subnode.InnerText);
+                                                    degree = Convert.ToSingle(subnode.InnerText, CultureInfo.InvariantCulture);
                                                 }
                                                 subnode = subnode.NextSibling;
                                             }
@@ -322,7 +323,7 @@ namespace PriveNex.FileFormats
                                             {
                                                 if (subnode.Name == "degree")
                                                 {
-                                                    degree = Convert.ToSingle(subnode.InnerText);
+                                                    degree = Convert.ToSingle(subnode.InnerText, CultureInfo.InvariantCulture);
                                                 }
                                                 subnode = subnode.NextSibling;
                                             }
