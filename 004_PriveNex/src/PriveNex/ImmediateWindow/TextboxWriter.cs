@@ -17,6 +17,14 @@ namespace PriveNex.ImmediateWindow {
 			_textBox.AppendText(value.Replace("\n", NewLine));
 		}
 
+		public override void Write(char value) {
+			Write(value.ToString());
+		}
+
+		public override void WriteLine() {
+			_textBox.AppendText(NewLine);
+		}
+
 		public override void WriteLine(string value) {
 			Write(value);
 			_textBox.AppendText(NewLine);
