@@ -237,14 +237,14 @@ namespace PriveNex
 				
 			else if (System.Math.Abs(slope) > 1)
 			{
-				float angle = (System.Convert.ToSingle(System.Math.Tanh(1.0 / slope)));
+				float angle = (System.Convert.ToSingle(System.Math.Atan(1.0 / slope)));
 				float deltaX = distance * System.Convert.ToSingle(System.Math.Sin(angle));
 				float deltaY = deltaX * slope;
 				return new PointF(point.X + deltaX, point.Y + deltaY);
 			}
 			else
 			{
-				float angle = System.Convert.ToSingle((System.Math.Tanh(slope)));
+				float angle = System.Convert.ToSingle((System.Math.Atan(slope)));
 				float deltaX = distance * (System.Convert.ToSingle(System.Math.Cos(angle)));
 				float deltaY = deltaX * slope;
 				return new PointF(point.X + deltaX, point.Y + deltaY);
