@@ -160,9 +160,8 @@ namespace PriveNex
 				                    }
 				                 }
 				                                 
-				                // The old partner is cleared only after the new link is stored, so
-				                // its own reverse call finds this point already relinked and does
-				                // nothing to it.
+				                // The old partner's field is cleared directly after the new link is
+				                // stored, so no reverse call comes back to this point.
 				                Point oldPoint = connectedPoint;
                                 connectedPoint = value;
 
@@ -175,7 +174,9 @@ namespace PriveNex
 
                                 if (oldPoint != null)
                                 {
-                                    oldPoint.ConnectedPoint = null;
+                                    oldPoint.Invalidate();
+                                    oldPoint.connectedPoint = null;
+                                    oldPoint.Invalidate();
                                 }
                                 Invalidate();
                                                 
