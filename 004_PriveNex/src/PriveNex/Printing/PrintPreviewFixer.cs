@@ -16,7 +16,7 @@ namespace PriveNex.Printing
         private static extern UIntPtr GlobalSize(IntPtr hMem);
 
         [DllImport("winspool.Drv", EntryPoint = "OpenPrinterA", SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true, CallingConvention = CallingConvention.StdCall)]
-        private static extern bool OpenPrinter([MarshalAs(UnmanagedType.LPStr)] string szPrinter, out IntPtr hPrinter, long pd);
+        private static extern bool OpenPrinter([MarshalAs(UnmanagedType.LPStr)] string szPrinter, out IntPtr hPrinter, IntPtr pd);
 
         [DllImport("winspool.Drv", EntryPoint = "GetPrinterA", SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true, CallingConvention = CallingConvention.StdCall)]
         private static extern bool GetPrinter(IntPtr hPrinter, int dwLevel, IntPtr pData, int dwBufSize, out int dwReturned);
@@ -30,7 +30,7 @@ namespace PriveNex.Printing
         {
             IntPtr hPrinter;
             // Obtain a handle to the printer
-            if (OpenPrinter(szPrinterName, out hPrinter, 0))
+            if (OpenPrinter(szPrinterName, out hPrinter, IntPtr.Zero))
             {
                 // Allocate a buffer of the correct size.
                 int dwNeeded = 0;
@@ -43,13 +43,12 @@ namespace PriveNex.Printing
                 ClosePrinter(hPrinter);
 
                 // The port name is the second member of the
-                // PRINTER_INFO_5 structure, so add four
-                // bytes to the location of the start of the 
+                // PRINTER_INFO_5 structure, so add the size of
+                // one pointer to the location of the start of the 
                 // structure to retrieve it
                 Marshal.Copy(hPrinterInfo, printerInfo, 0, dwNeeded / 4);
-                String returnString = Marshal.PtrToStringAnsi(new IntPtr(printerInfo[1]));
+                String returnString = Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(hPrinterInfo, IntPtr.Size));
                 Marshal.FreeHGlobal(hPrinterInfo);
-                ClosePrinter(hPrinter);
                 return returnString;
             }
             else
