@@ -77,6 +77,9 @@ namespace PriveNex {
             // Direction is copied after the label is made, and UpdateLabel then places the label
             // for the copied direction.
             InitStaticVariables();
+            start = cloneObject.StartingPoint;
+            end = cloneObject.EndingPoint;
+            capLength = cloneObject.capLength;
             if (cloneObject.dimensionLabel != null)
                 CreateDimensionLabel();
             direction = cloneObject.direction;
