@@ -112,7 +112,9 @@ namespace PriveNex.Tests
             Area room = Room(sketch, 0, 0, 70, 70);
             Line wall = room.Lines[0];
             PointF name = room.NameLabel.Location;
+            Label note = new Label(sketch) { Text = "Pantry", Location = new PointF(20, 30) };
             room.Select();
+            note.Select();
 
             sketch.Selection.MoveEntireSelection(new PointF(10, 0));
             Assert.Equal(new PointF(10, 0), wall.Start.Location);
@@ -122,6 +124,8 @@ namespace PriveNex.Tests
             AssertNear(80, wall.Start.Location.X, 0.01f);
             AssertNear(0, wall.Start.Location.Y, 0.01f);
             AssertNear(45 + (35 - name.Y), room.NameLabel.Location.X, 0.01f);
+            AssertNear(50, note.Location.X, 0.01f);
+            AssertNear(20, note.Location.Y, 0.01f);
 
             sketch.Selection.FlipHorizontally();
             AssertNear(70, wall.Start.Location.Y, 0.01f);

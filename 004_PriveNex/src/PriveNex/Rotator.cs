@@ -34,11 +34,11 @@ namespace PriveNex
             sourceObj = parent;			
             _Origin = sourceObj.Origin;
             _Rotation = (float)PriveNex.Math.ConvertDegreesToRadians(sourceObj.Rotation);
+            _Length = parent.RotatorHeight;
             Location = M.AddPoints(_Origin, new PointF(HandleXOffset, HandleYOffset));
             // The grip starts at the shape's origin offset by RotatorHeight along the current
             // rotation.
             Parent = ((SketchObject)(object)parent).ParentSketch;			
-            _Length = parent.RotatorHeight;
 
             ((SketchObject)(object)parent).SelectionChange += new SketchObject.SelectionChangeEventHandler(Rotator_SelectionChange);
             ((SketchObject)(object)parent).Modified += new SketchObject.ModifiedEventHandler(Parent_Modified);
@@ -253,11 +253,11 @@ namespace PriveNex
         public override void OnEndMove()
         {
             sourceObj.Rotating = false;
-            Location = PriveNex.Math.AddPoints(_Origin, new PointF(HandleXOffset, HandleYOffset));
 
             _Length = sourceObj.RotatorHeight;
             _Origin = sourceObj.Origin;
             _Rotation = (float)PriveNex.Math.ConvertDegreesToRadians(sourceObj.Rotation);
+            Location = PriveNex.Math.AddPoints(_Origin, new PointF(HandleXOffset, HandleYOffset));
 
             base.OnEndMove();
         }
@@ -310,7 +310,7 @@ namespace PriveNex
                 System.Math.Pow((point.X - origin.X), 2) + //the distance from the point to the center
                 System.Math.Pow((point.Y - origin.Y), 2));
             float angleToPoint =
-                System.Convert.ToSingle(DegreesToPoint(origin, point));
+                System.Convert.ToSingle(DegreesToPoint(origin, point) + (System.Math.PI / 2));
             float newAngle = angleToPoint + angle;
             PointF result = new PointF(System.Convert.ToSingle(origin.X + distance * System.Math.Cos(newAngle - (System.Math.PI / 2))),
                 System.Convert.ToSingle(origin.Y + distance * System.Math.Sin(newAngle - (System.Math.PI / 2))));
