@@ -908,7 +908,7 @@ namespace PriveNex
 				// Check all fonts and return if they don't match
 				foreach (SketchObject obj in this.Items)
 				{
-					if (font != (obj as IFontFormattable).Font)
+					if (!object.Equals(font, (obj as IFontFormattable).Font))
 					{
 						return null;
 					}
