@@ -34,7 +34,42 @@ namespace PriveNex
                     typeToDeserialize = System.Type.GetType(string.Format("{0}, {1}", typeName, assemblyName2));
                 }
             }
+            if (typeToDeserialize == null)
+            {
+                typeToDeserialize = System.Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+            }
+            if (typeToDeserialize == null || !IsAllowedType(typeToDeserialize))
+            {
+                throw new SerializationException("Unexpected type in sketch file: " + typeName);
+            }
             return typeToDeserialize;
+        }
+
+        private static bool IsAllowedType(System.Type t)
+        {
+            if (t.IsArray)
+            {
+                return IsAllowedType(t.GetElementType());
+            }
+            if (t.IsGenericType)
+            {
+                foreach (System.Type arg in t.GetGenericArguments())
+                {
+                    if (!IsAllowedType(arg))
+                    {
+                        return false;
+                    }
+                }
+                t = t.GetGenericTypeDefinition();
+            }
+            if (t.Assembly == Assembly.GetExecutingAssembly() || t.IsPrimitive || t.IsEnum
+                || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime)
+                || t == typeof(TimeSpan) || t == typeof(Guid) || t == typeof(Nullable<>))
+            {
+                return true;
+            }
+            string ns = t.Namespace ?? string.Empty;
+            return ns == "System.Collections" || ns == "System.Collections.Generic" || ns == "System.Drawing";
         }
     }
 
