@@ -69,9 +69,13 @@ namespace PriveNex
 			public Settings_Deprecated (Settings_Deprecated settings) : this()
 			{
 				// The copied lists replace the ones created by this(), so the event handlers
-				// attached there are not attached to the copies.
+				// are attached to the copies again.
 				AreaTemplates = new AreaList(settings.AreaTemplates);
 				LabelTemplates = new LabelList(settings.LabelTemplates);
+				AreaTemplates.ControlAdded += new Action<Area>(Changed);
+				AreaTemplates.ControlRemoved += new Action<Area>(Changed);
+				LabelTemplates.ControlRemoved += new Action<Label>(LabelTemplatesChanged);
+				LabelTemplates.ControlAdded += new Action<Label>(LabelTemplatesChanged);
 			}
 		
 			/// <summary>
@@ -86,11 +90,15 @@ namespace PriveNex
 			    try 
 			    {
 			        LabelTemplates = (LabelList)info.GetValue("LabelList", typeof(LabelList));
+			        LabelTemplates.ControlRemoved += new Action<Label>(LabelTemplatesChanged);
+			        LabelTemplates.ControlAdded += new Action<Label>(LabelTemplatesChanged);
 			    }
 			    catch (SerializationException )
 			    {}
 			    
 				AreaTemplates = (AreaList)info.GetValue("AreaList", typeof(AreaList));
+				AreaTemplates.ControlAdded += new Action<Area>(Changed);
+				AreaTemplates.ControlRemoved += new Action<Area>(Changed);
 			}
 			
 			[SecurityPermissionAttribute(SecurityAction.Demand,SerializationFormatter=true)]
