@@ -1076,7 +1076,7 @@ namespace PriveNex
 			PointF gridSnappedLocation = noSnap;
 			if (doRiseAndRunSnap)
 			{
-				if (!(this.SnapToAngleDegrees != 0 && snapAngleIfApplicable != false) || pointToSnap.ConnectedPoint != null)
+				if (!(this.SnapToAngleDegrees != 0 && snapAngleIfApplicable != false) || (pointToSnap != null && pointToSnap.ConnectedPoint != null))
 				{
 					PointF subtractedPoint = Math.SubtractPoints(locationToSnap, basePoint);
 					subtractedPoint = SnapPointToGrid(subtractedPoint);
@@ -1519,7 +1519,7 @@ namespace PriveNex
 			this.DeselectAll();
 			ImageFormat format = ImageFormat.Jpeg;
 
-			switch (filename.Substring(filename.LastIndexOf(".")).ToLower())
+			switch (Path.GetExtension(filename).ToLower())
 			{
 				case ".bmp":
 					format = ImageFormat.Bmp;
