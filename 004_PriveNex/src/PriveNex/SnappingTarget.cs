@@ -69,6 +69,12 @@ namespace PriveNex
             from.ParentLine.SelectionChange += new PriveNex.SketchObject.SelectionChangeEventHandler(from_SelectionChange);
             from.LocationChanged += new Action<PointF>( from_LocationChanged );
             from.Deleted +=new Action<SketchObject>(from_Deleted);
+            Deleted += delegate(SketchObject self)
+            {
+                from.ParentLine.SelectionChange -= new PriveNex.SketchObject.SelectionChangeEventHandler(from_SelectionChange);
+                from.LocationChanged -= new Action<PointF>( from_LocationChanged );
+                from.Deleted -= new Action<SketchObject>(from_Deleted);
+            };
             SnappingAlignment = alignment;
             ComputeLocation();
         }
