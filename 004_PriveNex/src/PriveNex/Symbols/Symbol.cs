@@ -64,7 +64,7 @@ namespace PriveNex.Symbols {
             // Side effect is that it removes the selection box also
             base.CopyInternals(sketch);
             this.Controls.SuspendDeletes();
-            foreach (SelectionBox box in Controls) this.Controls.Remove(box);
+            foreach (object o in Controls) if (o is SelectionBox) this.Controls.Remove((SelectionBox)o);
             this.Controls.ResumeDeletes();
         }
 
