@@ -590,13 +590,13 @@ namespace PriveNex.Tools
 						if (match.Groups["first_digit"].Value == ".")
 							first_digit = 0;
 						else
-							first_digit = Convert.ToSingle(match.Groups["first_digit"].Value);
+							first_digit = Convert.ToSingle(match.Groups["first_digit"].Value, System.Globalization.CultureInfo.InvariantCulture);
 					
 					if (match.Groups["tab1"].Captures.Count == 1)
 						tab = true ;
 					
 					if (match.Groups["second_digit"].Captures.Count == 1)
-						second_digit = Convert.ToSingle(match.Groups["second_digit"].Value);
+						second_digit = Convert.ToSingle(match.Groups["second_digit"].Value, System.Globalization.CultureInfo.InvariantCulture);
 
 					if (match.Groups["tab2"].Captures.Count == 1)
 						tab = true ;
@@ -614,13 +614,13 @@ namespace PriveNex.Tools
 					}
 
 					if (match.Groups["degrees"].Captures.Count == 1)
-						degrees = Convert.ToSingle(match.Groups["degrees"].Value);
+						degrees = Convert.ToSingle(match.Groups["degrees"].Value, System.Globalization.CultureInfo.InvariantCulture);
 
 					if (match.Groups["x"].Captures.Count == 1)
 						x = true ;
 
 					if (match.Groups["rectangle_side"].Captures.Count == 1)
-						rectLength = Convert.ToSingle(match.Groups["rectangle_side"].Value);
+						rectLength = Convert.ToSingle(match.Groups["rectangle_side"].Value, System.Globalization.CultureInfo.InvariantCulture);
 						
 					// A conversion failure (for example an overflowing number) leaves wasParsed
 					// false and all outputs zero instead of throwing.
