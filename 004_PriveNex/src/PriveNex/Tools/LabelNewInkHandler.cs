@@ -13,7 +13,8 @@ namespace PriveNex.Tools
         public override void HandleStrokes(SketchPad sketchPad, InkCollector collector)
         {
             System.Drawing.Point stageCenter = Math.RectangleCenter(collector.Ink.GetBoundingBox());
-            collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref stageCenter);
+            using (Graphics g = sketchPad.CreateGraphics())
+                collector.Renderer.InkSpaceToPixel(g, ref stageCenter);
 
             // The undo point is saved before the note is created so undo removes it.
             sketchPad.SaveUndoPoint("Inked Note: " + collector.Ink.Strokes.ToString());
