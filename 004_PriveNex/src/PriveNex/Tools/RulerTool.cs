@@ -86,7 +86,9 @@ namespace PriveNex.Tools {
 					this.ruler.Delete();
 				}
 			}
-			ruler.End.Deselect();
+			if(null != this.ruler) {
+				ruler.End.Deselect();
+			}
 			// not drawing anything right now
 			ruler = null;
 			rulerCreated = System.DateTime.MinValue;
