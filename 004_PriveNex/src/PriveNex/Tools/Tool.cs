@@ -557,9 +557,9 @@ namespace PriveNex.Tools
         {
             if (IsDown)
             {
-                // This running sum is overwritten by SetLocation straight after with the absolute
-                // offset from startingLocation.
-                distanceMovedSinceDown = Math.AddPoints(distanceMovedSinceDown, p);
+                // The distance is the absolute offset of the current location from
+                // startingLocation.
+                distanceMovedSinceDown = Math.SubtractPoints(this.location, this.startingLocation);
 
                 if (!IsMoving)
                 {
@@ -683,7 +683,8 @@ namespace PriveNex.Tools
             System.Drawing.Point[] points = stroke.GetPoints();
             // This assumes the stroke has at least one point; an empty stroke would throw here.
             System.Drawing.Point lastPoint = points[points.Length - 1];
-            collector.Renderer.InkSpaceToPixel(this.sketchPad.Handle, ref lastPoint);
+            using (Graphics g = Graphics.FromHwnd(this.sketchPad.Handle))
+                collector.Renderer.InkSpaceToPixel(g, ref lastPoint);
 
             this.sketchPad.CurrentTool.Location = this.sketchPad.SketchPadPointToSketchPoint(lastPoint);
             this.locationOfLastPen = lastPoint;
