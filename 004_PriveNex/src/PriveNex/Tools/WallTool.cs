@@ -698,9 +698,9 @@ namespace PriveNex.Tools
                 if (arcHeights[n - 1] != 0)
                 {
                     float curveHeight = (float)arcHeights[n - 1];
-                    // Walking Backward reverses the direction of each segment, so the arc sign is
-                    // flipped to keep the bulge on the same side.
-                    if (splitDirection == SplitDirection.Backward)
+                    // Walking Backward reverses the direction of each wall of the target area, so
+                    // its arc sign is flipped to keep the bulge on the same side.
+                    if (splitDirection == SplitDirection.Backward && n - 1 >= lineList.Length)
                         curveHeight = -1 * curveHeight;
                     areaResult.ArcLastLine(curveHeight, false);
                 }
@@ -1057,9 +1057,8 @@ namespace PriveNex.Tools
 
         private bool CheckForRectangleInput()
         {
-            // Accepts input such as "12x10" or "x10". The width digits may be empty, and then
-            // Convert.ToSingle throws.
-            string expr = @"^(?<first_digit>\d*\.?\d*)(?<x>[x]|[X])(?<second_digit>\d+\.?\d*)$";
+            // Accepts input such as "12x10". The width digits may not be empty.
+            string expr = @"^(?<first_digit>\d+\.?\d*)(?<x>[x]|[X])(?<second_digit>\d+\.?\d*)$";
             Regex r = new Regex(expr);
             bool handledInput = false;
 
@@ -1093,8 +1092,11 @@ namespace PriveNex.Tools
             if (r.IsMatch(this.cache) && this.IsDown)
             {
                 Match m = r.Match(this.cache);
-                // Convert.ToInt16 throws for side counts above 32767.
-                int numberOfSides = Convert.ToInt16(m.Groups["first_digit"].Value);
+                // Side counts below 3 or above 32767 are not read as a polygon.
+                short sides;
+                if (!short.TryParse(m.Groups["first_digit"].Value, out sides) || sides < 3)
+                    return handledInput;
+                int numberOfSides = sides;
                 float lengthOfOneSide = Convert.ToSingle(m.Groups["second_digit"].Value);
 
                 Up();
