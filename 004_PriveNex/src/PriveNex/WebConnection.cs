@@ -60,7 +60,7 @@ namespace PriveNex
             bool proxyDefaultCredentials = ProxyDefaultCredentials;
             if (!String.IsNullOrEmpty(proxy))
                 binding.ProxyAddress = new Uri(proxy);
-            binding.UseDefaultWebProxy = proxyDefaultCredentials;
+            binding.UseDefaultWebProxy = proxyDefaultCredentials && String.IsNullOrEmpty(proxy);
             
             binding.Security.Transport.ProxyCredentialType = ProxyCredentialType;
 
