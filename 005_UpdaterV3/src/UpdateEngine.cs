@@ -106,6 +106,10 @@ namespace UpdaterV3
 
         void Services_GetLatestVersionCompleted(object sender, GetLatestVersionCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled) {
+                OnDone(false);
+                return;
+            }
             Status = "Latest Version: " + e.Result.VersionNumber;
             HelpTextURL = e.Result.HelpURL;
             UpdatePackageURL = e.Result.UpdatePackageURL;
@@ -125,6 +129,10 @@ namespace UpdaterV3
         }
         void downloader_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled) {
+                OnDone(false);
+                return;
+            }
             Status = "Reading Update Package";
             MemoryStream stream = new MemoryStream(e.Result);
             GZipStream vzip = new GZipStream(stream, CompressionMode.Decompress , false);

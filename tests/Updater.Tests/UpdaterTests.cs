@@ -76,6 +76,15 @@ namespace Updater.Tests
         }
 
         [Fact]
+        public void AServiceThatCannotBeReachedEndsTheUpdater()
+        {
+            string dir = Install(out HttpListener server);
+            server.Close();
+            Assert.True(Run(dir, "Updater.exe PriveNex 1.0").WaitForExit(60000));
+            Assert.False(Directory.Exists(Path.Combine(dir, "Upgrade")));
+        }
+
+        [Fact]
         public void PackageWaitsUntilPriveNexIsClosed()
         {
             string dir = Install(out HttpListener server);
