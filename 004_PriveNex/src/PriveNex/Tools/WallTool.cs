@@ -1065,8 +1065,8 @@ namespace PriveNex.Tools
             if (r.IsMatch(this.cache) && this.IsDown)
             {
                 Match m = r.Match(this.cache);
-                float width = Convert.ToSingle(m.Groups["first_digit"].Value);
-                float height = Convert.ToSingle(m.Groups["second_digit"].Value);
+                float width = Convert.ToSingle(m.Groups["first_digit"].Value, System.Globalization.CultureInfo.InvariantCulture);
+                float height = Convert.ToSingle(m.Groups["second_digit"].Value, System.Globalization.CultureInfo.InvariantCulture);
 
                 Up();
                 PointF sP = this.StartingLocation;
@@ -1097,7 +1097,7 @@ namespace PriveNex.Tools
                 if (!short.TryParse(m.Groups["first_digit"].Value, out sides) || sides < 3)
                     return handledInput;
                 int numberOfSides = sides;
-                float lengthOfOneSide = Convert.ToSingle(m.Groups["second_digit"].Value);
+                float lengthOfOneSide = Convert.ToSingle(m.Groups["second_digit"].Value, System.Globalization.CultureInfo.InvariantCulture);
 
                 Up();
                 PointF sP = this.StartingLocation;
@@ -1280,7 +1280,7 @@ namespace PriveNex.Tools
                 try
                 {
                     Match m = r.Match(this.cache);
-                    side_length = Convert.ToSingle(m.Groups["side_length"].Value);
+                    side_length = Convert.ToSingle(m.Groups["side_length"].Value, System.Globalization.CultureInfo.InvariantCulture);
                     turnRight = m.Groups["right_or_left"].Value == "r" || m.Groups["right_or_left"].Value == "R";
 
                     if (turnRight == true)
@@ -1323,7 +1323,7 @@ namespace PriveNex.Tools
                 {
                     Match m = r.Match(this.cache);
                     number_of_sides = Convert.ToInt16(m.Groups["number_of_sides"].Value);
-                    side_length = Convert.ToSingle(m.Groups["side_length"].Value);
+                    side_length = Convert.ToSingle(m.Groups["side_length"].Value, System.Globalization.CultureInfo.InvariantCulture);
                     wasParsed = true;
                 }
                 catch { }
