@@ -40,7 +40,7 @@ namespace PriveNex
                 for (int i = 0; i < inkPoints.Length; i++)
                 {
                     System.Drawing.Point pixel = inkPoints[i];
-                    collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref pixel);
+                    collector.Renderer.InkSpaceToPixel(Graphics.FromHwnd(sketchPad.Handle), ref pixel);
                     points[i] = sketchPad.SketchPadPointToSketchPoint(pixel);
                 }
                 if (points.Length > 0)

@@ -15,7 +15,7 @@ namespace PriveNex.Tools
         public override void HandleStrokes(SketchPad sketchPad, InkCollector collector)
         {
             System.Drawing.Point stageCenter = Math.RectangleCenter(collector.Ink.GetBoundingBox());
-            collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref stageCenter);
+            collector.Renderer.InkSpaceToPixel(Graphics.FromHwnd(sketchPad.Handle), ref stageCenter);
 
             // Label pluralises: 1 gives "(1 stroke)", 3 gives "(3 strokes)".
             sketchPad.SaveUndoPoint("Inked Free Form (" + collector.Ink.Strokes.Count.ToString() + " stroke" + ((collector.Ink.Strokes.Count == 1) ? "" : "s") + ")");

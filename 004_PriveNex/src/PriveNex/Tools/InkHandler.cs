@@ -18,10 +18,10 @@ namespace PriveNex.Tools
             System.Drawing.Point[] points = stroke.GetPoints();
             System.Drawing.Point p1 = collector.Ink.Strokes[0].GetPoint(0);
 
-            collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref p1);
+            collector.Renderer.InkSpaceToPixel(Graphics.FromHwnd(sketchPad.Handle), ref p1);
 
             System.Drawing.Point p2 = stroke.GetPoint(stroke.GetPoints().Length - 1);
-            collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref p2);
+            collector.Renderer.InkSpaceToPixel(Graphics.FromHwnd(sketchPad.Handle), ref p2);
 
             sketchPad.CurrentTool.Location = sketchPad.SketchPadPointToSketchPoint(p1);
             // Order matters: Location must be set before Down, and SnapLocation before Up, so the
