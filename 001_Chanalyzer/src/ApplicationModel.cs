@@ -727,7 +727,7 @@ namespace Chanalyzer
 							{
 								startingNotePosition = stream.Length;
 								stream.Position = 26;
-								writer.Write((Int64)IPAddress.HostToNetworkOrder((Int64)startingNotePosition));
+								writer.Write(IPAddress.HostToNetworkOrder(startingNotePosition));
 							}
 							stream.Position = startingNotePosition;
 							foreach (Note note in notes)

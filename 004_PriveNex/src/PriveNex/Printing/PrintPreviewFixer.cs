@@ -38,7 +38,6 @@ namespace PriveNex.Printing
                 IntPtr hPrinterInfo = Marshal.AllocHGlobal(dwNeeded);
 
                 // Call GetPrinter
-                int[] printerInfo = new Int32[dwNeeded / 4];
                 GetPrinter(hPrinter, 5, hPrinterInfo, dwNeeded, out dwNeeded);
                 ClosePrinter(hPrinter);
 
@@ -46,7 +45,6 @@ namespace PriveNex.Printing
                 // PRINTER_INFO_5 structure, so add the size of
                 // one pointer to the location of the start of the 
                 // structure to retrieve it
-                Marshal.Copy(hPrinterInfo, printerInfo, 0, dwNeeded / 4);
                 String returnString = Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(hPrinterInfo, IntPtr.Size));
                 Marshal.FreeHGlobal(hPrinterInfo);
                 return returnString;
