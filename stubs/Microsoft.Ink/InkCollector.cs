@@ -167,10 +167,6 @@ namespace Microsoft.Ink
             }
         }
 
-        public void InkSpaceToPixel(IntPtr hwnd, ref Point point)
-        {
-        }
-
         public void InkSpaceToPixel(Graphics graphics, ref Point point)
         {
         }

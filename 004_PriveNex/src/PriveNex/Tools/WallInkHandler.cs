@@ -23,7 +23,7 @@ namespace PriveNex.Tools
                 System.Drawing.Point[] points = stroke.GetPoints();
                 System.Drawing.Point p1 = stroke.GetPoint(0);
 
-                collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref p1);
+                collector.Renderer.InkSpaceToPixel(System.Drawing.Graphics.FromHwnd(sketchPad.Handle), ref p1);
 
                 // p2 stays in ink space here, unlike p1 which was already converted to pixels.
                 System.Drawing.Point p2 = stroke.GetPoint(stroke.GetPoints().Length - 1);
@@ -42,7 +42,7 @@ namespace PriveNex.Tools
                     p2 = new System.Drawing.Point(Convert.ToInt32(p2.X * dx), Convert.ToInt32(p2.Y * dy));
                 }
 
-                collector.Renderer.InkSpaceToPixel(sketchPad.Handle, ref p2);
+                collector.Renderer.InkSpaceToPixel(System.Drawing.Graphics.FromHwnd(sketchPad.Handle), ref p2);
 
                 // Same press and release order as the base handler, repeated once per stroke.
                 sketchPad.CurrentTool.Location = sketchPad.SketchPadPointToSketchPoint(p1);
