@@ -13,7 +13,7 @@ namespace PriveNex.Tests
 {
     /// <summary>
     /// The sketch control as a web page drives it, here through the example host
-    /// (004_PriveNex/Example), with the download URLs those of files in a folder (read by the same
+    /// (PriveNex/Example), with the download URLs those of files in a folder (read by the same
     /// WebClient download as an HTTP URL).
     /// </summary>
     [Collection("Settings")]

@@ -1,4 +1,4 @@
-// Stand-in for the maker's update service, which 005_UpdaterV3 calls: the SOAP operation
+// Stand-in for the maker's update service, which UpdaterV3 calls: the SOAP operation
 // GetLatestVersion of "services.asmx" and the download of the update package it names; also for
 // Chanalyzer's vendor servers: the version file (any path ending "_version.txt") and the survey
 // form (a form POST, printed and echoed).
