@@ -242,7 +242,7 @@ namespace PriveNex
             // The grip sits along the shape's "up" direction, which is a quarter turn from the
             // angle of the mouse to the origin, so PI/2 is added here and taken off again in
             // HandleXOffset and HandleYOffset.
-            Rotation = System.Convert.ToSingle(DegreesToPoint(_Origin, mouseLocation) + System.Convert.ToSingle(System.Math.PI / 2));
+            Rotation = System.Convert.ToSingle(RadiansToPoint(_Origin, mouseLocation) + System.Convert.ToSingle(System.Math.PI / 2));
             Location = new PointF(_Origin.X + HandleXOffset, _Origin.Y + HandleYOffset);
         }
 
@@ -310,7 +310,7 @@ namespace PriveNex
                 System.Math.Pow((point.X - origin.X), 2) + //the distance from the point to the center
                 System.Math.Pow((point.Y - origin.Y), 2));
             float angleToPoint =
-                System.Convert.ToSingle(DegreesToPoint(origin, point) + (System.Math.PI / 2));
+                System.Convert.ToSingle(RadiansToPoint(origin, point) + (System.Math.PI / 2));
             float newAngle = angleToPoint + angle;
             PointF result = new PointF(System.Convert.ToSingle(origin.X + distance * System.Math.Cos(newAngle - (System.Math.PI / 2))),
                 System.Convert.ToSingle(origin.Y + distance * System.Math.Sin(newAngle - (System.Math.PI / 2))));
@@ -324,7 +324,7 @@ namespace PriveNex
         /// <param name="Center">Point A</param>
         /// <param name="ToPoint">Point B</param>
         /// <returns>Angle of rotation in clockwise radians</returns>
-        public static double DegreesToPoint(PointF Center, PointF ToPoint)
+        public static double RadiansToPoint(PointF Center, PointF ToPoint)
         {
             return M.RadiansToPoint(Center, ToPoint);
         }
