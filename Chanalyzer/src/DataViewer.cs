@@ -287,9 +287,8 @@ namespace Chanalyzer
         internal DataViewer()
         {
             InitializeComponent();
-            // This overload never sets DataModel, and InitializeResources reads _data.
-            if (_data != null)
-                InitializeResources();
+            // This overload never sets DataModel, so InitializeResources, which reads _data, is
+            // left to the one that does.
             timeSpanLocked = false;
         }
 
