@@ -394,7 +394,8 @@ namespace Chanalyzer
 						Size = _fitSize ;						
 					}
 					// The working rectangle is rebuilt here, but _trackBarWidth is not, so the
-					// track width keeps its last value until AdjustFitSize or IndentWidth runs.
+					// track width keeps its last value until AdjustFitSize, IndentWidth or a
+					// resize runs.
 					_workingRect = Rectangle.Inflate(ClientRectangle, -_indentWidth , -_indentHeight );
 					Invalidate();
 				}
@@ -925,6 +926,11 @@ namespace Chanalyzer
 				AdjustFitSize();
 				Height = _fitSize.Height ;
 			}
+			else
+			{
+				_workingRect = Rectangle.Inflate(ClientRectangle, -_indentWidth , -_indentHeight );
+				_trackBarWidth = _workingRect.Width ;
+			}
 			// The track width may have changed, so pixel positions are recomputed from the times.
 			UpdatePositions();
 		}
@@ -1243,7 +1249,7 @@ namespace Chanalyzer
 			// Inverse of the mapping in UpdatePositions, with x measured from the left of the
 			// track rather than from the control edge. With a 60 s bar and a 200 px track, x = 50
 			// gives 15 s after the file start.
-			TimeSpan ts = TimeSpan.FromTicks((long)((double)(_playBarEndTime.Ticks - _fileStartTime.Ticks) * (double)x / _trackBarWidth));
+			TimeSpan ts = TimeSpan.FromTicks((long)((double)(PlayBarEndTime.Ticks - _fileStartTime.Ticks) * (double)x / _trackBarWidth));
 			return _fileStartTime + ts;
 		}
 

@@ -96,6 +96,21 @@ namespace Chanalyzer.Tests
             bar.UpdatePositions();
             bar.Drag(20);
             Assert.Equal(Start.AddSeconds(30), head);
+
+            // Without AutoSize, widened to 420 pixels: the track runs from x = 10 to 410, two pixels a second.
+            bar.AutoSize = false;
+            bar.Width = 420;
+            bar.Press(70);
+            bar.Drag(170);
+            Assert.Equal(Start.AddSeconds(80), head);
+
+            // The file now ends at 100 s, four pixels a second, and the head is drawn at 50 s.
+            time.fileHeadTime = Start.AddSeconds(100);
+            time.viewHeadTime = Start.AddSeconds(50);
+            bar.Time = time;
+            bar.Press(210);
+            bar.Drag(110);
+            Assert.Equal(Start.AddSeconds(25), head);
         }
 
         class Bar : PlayTrackBar
