@@ -399,7 +399,7 @@ namespace RalnoVan.Core.IO
             if (_lockedTimeSpan && _headTime.Subtract(_tailTime) >= _windowSize)
             {
                 // advance the tail, we are keeping the width of the two constant
-                _tailTime = _tailTime.Add(actualTimeToAdd);
+                _tailTime = _headTime.Subtract(_windowSize);
             }
             else
             {

@@ -197,6 +197,20 @@ namespace RalnoVan.Core.IO.Tests
         }
 
         [Fact]
+        public void NarrowerLockedWindowGrowsToItsWidthAndKeepsIt()
+        {
+            using (var window = new DataWindow(new DataFile(WriteRecording(10))))
+            {
+                window.Initialize();
+                window.TimeSpan = TimeSpan.FromMilliseconds(30);
+                window.Move(TimeSpan.FromMilliseconds(25));
+                Assert.Equal(window.DataStartTime, window.TailTime);
+                window.Move(TimeSpan.FromMilliseconds(25));
+                Assert.Equal(window.HeadTime.AddMilliseconds(-30), window.TailTime);
+            }
+        }
+
+        [Fact]
         public void WindowStopsAtTheLastSweepAndRefusesAHeadPastIt()
         {
             using (var window = new DataWindow(new DataFile(WriteRecording(10))))
