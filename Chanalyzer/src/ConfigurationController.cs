@@ -76,13 +76,13 @@ namespace Chanalyzer
         {
             // Stop is taken from start plus span, not from center plus half span. For example
             // center 2441 and span 80 give 2401 to 2481.
+            uint filter = _settings.FilterBandwidthIndex;
             _settings.StartFrequency = center - span / 2;
             _settings.StopFrequency = _settings.StartFrequency + span;
 
             // Writing start and stop can change the filter index. If it changed, FreqResolution is
             // written back so its setter runs again against the new range, and then the filter is
             // chosen from that resolution.
-            uint filter = _settings.FilterBandwidthIndex;
             SettingsToView();
             if (filter != _settings.FilterBandwidthIndex)
             {
