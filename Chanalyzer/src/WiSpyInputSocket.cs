@@ -56,9 +56,14 @@ namespace Chanalyzer
 				{
 					if (this.clientStream.DataAvailable)
 					{
-						// Assumes one Read returns a whole packet; a short read leaves old bytes
-						// from the last packet in the buffer.
-						this.clientStream.Read(this.packetData, 0, PACKET_LENGTH);
+						// A packet can arrive in pieces, so reading goes on until it is whole; a
+						// read of nothing means the other side has closed the connection.
+						for (int read = 0, count; read < PACKET_LENGTH; read += count)
+						{
+							count = this.clientStream.Read(this.packetData, read, PACKET_LENGTH - read);
+							if (count == 0)
+								return;
+						}
 
 						// Bytes 8 to 15 form a big-endian 64-bit file time stamped by the sender.
 						temp = ((long) this.packetData[8] << 56) | ((long) this.packetData[9] << 48) |
@@ -79,8 +84,14 @@ namespace Chanalyzer
 							processScan(dtime, freqScan, WiSpyInput.minScanFrequency, WiSpyInput.maxScanFrequency);
 					}
 				}
+				catch (ArgumentOutOfRangeException)
+				{
+					// A packet with a time stamp out of range is dropped; the next one is read.
+				}
 				catch (Exception)
 				{
+					// The connection failed or was closed, so the reader stops.
+					return;
 				}
 			}
 
