@@ -179,6 +179,19 @@ namespace PriveNex.Tests
         }
 
         [Fact]
+        public void CopiedWallListKeepsTheJoins()
+        {
+            Sketch sketch = new Sketch();
+            Area room = Room(sketch, 0, 0, 10, 12);
+            Area copy = new Area(sketch);
+            LineList lines = new LineList(copy, room.Lines);
+            Assert.Equal(4, lines.Count);
+            Assert.Same(lines[1].Start, lines[0].End.ConnectedPoint);
+            Assert.Same(lines[3].End, lines[0].Start.ConnectedPoint);
+            Assert.True(copy.Continuous);
+        }
+
+        [Fact]
         public void JoiningTwoAreasMergesThem()
         {
             Sketch sketch = new Sketch();

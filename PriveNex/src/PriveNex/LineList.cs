@@ -114,11 +114,12 @@ namespace PriveNex
 			{
 				
 				
-				// The copies are added to the area's controls and then read back through this
-				// list's indexer, so the list is expected to fill as lines are added to the area.
+				// Each copy goes into this list as well as the area's controls, in the order of
+				// SourceLineList, so the linking below finds it through this list's indexer.
 				foreach (var line in SourceLineList)
 				{
-					area.Controls.Add(new Line(area, line));
+					Add(new Line(area, line));
+					area.Controls.Add(this[Count - 1]);
 				}
 								
 				//connect points!
