@@ -25,8 +25,8 @@ namespace PriveNex.Tools
 
                 collector.Renderer.InkSpaceToPixel(System.Drawing.Graphics.FromHwnd(sketchPad.Handle), ref p1);
 
-                // p2 stays in ink space here, unlike p1 which was already converted to pixels.
                 System.Drawing.Point p2 = stroke.GetPoint(stroke.GetPoints().Length - 1);
+                collector.Renderer.InkSpaceToPixel(System.Drawing.Graphics.FromHwnd(sketchPad.Handle), ref p2);
 
                 System.Drawing.PointF p3;
 
@@ -36,13 +36,9 @@ namespace PriveNex.Tools
                     // (100, 40) becomes (150, 60).
                     float dx = graphics.DpiX / 96.0f;
                     float dy = graphics.DpiY / 96.0f;
-                    // p1 is scaled after its pixel conversion, while p2 is scaled before its own
-                    // conversion below; the two ends go through the steps in different order.
                     p1 = new System.Drawing.Point(Convert.ToInt32(p1.X * dx), Convert.ToInt32(p1.Y * dy));
                     p2 = new System.Drawing.Point(Convert.ToInt32(p2.X * dx), Convert.ToInt32(p2.Y * dy));
                 }
-
-                collector.Renderer.InkSpaceToPixel(System.Drawing.Graphics.FromHwnd(sketchPad.Handle), ref p2);
 
                 // Same press and release order as the base handler, repeated once per stroke.
                 sketchPad.CurrentTool.Location = sketchPad.SketchPadPointToSketchPoint(p1);
