@@ -1747,7 +1747,7 @@ namespace PriveNex
             }
         }
 
-        public event Action<ContainerControl> GetContainer;
+        public event Func<ContainerControl> GetContainer;
         internal ContainerControl Container
         {
             get
@@ -1755,7 +1755,7 @@ namespace PriveNex
                 ContainerControl con = null;
                 if (this.GetContainer != null)
                 {
-                    GetContainer(con);
+                    con = GetContainer();
                 }
                 return con;
             }
