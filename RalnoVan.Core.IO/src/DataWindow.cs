@@ -389,7 +389,6 @@ namespace RalnoVan.Core.IO
             if (max > DataEndTime)
             {
                 max = DataEndTime;
-                actualTimeToAdd = max.Subtract(_headTime);
             }
 
             _headTime = max;

@@ -118,8 +118,9 @@ namespace PriveNex
 				// SourceLineList, so the linking below finds it through this list's indexer.
 				foreach (var line in SourceLineList)
 				{
-					Add(new Line(area, line));
-					area.Controls.Add(this[Count - 1]);
+					Line copy = new Line(area, line);
+					Add(copy);
+					area.Controls.Add(copy);
 				}
 								
 				//connect points!
